@@ -10,6 +10,7 @@ using QUALERIO.Function;
 using QUALERIO.Function.Helper;
 using QUALERIO.NavigationAction;
 using QUALERIO.Services;
+using NativeMethods = QUALERIO.Function.NativeMethods;
 
 namespace QUALERIO
 {
@@ -50,7 +51,7 @@ namespace QUALERIO
            
             // Menu redraw stays off from here until MainForm_Shown. _eventPtr carries the state
             // saved here back to that call.
-            NativeMethods.SetRedraw(false, seMainMenuUserControl, ref _eventPtr);
+            Services.NativeMethods.SetRedraw(false, seMainMenuUserControl, ref _eventPtr);
             seMainMenuUserControl.InitMenu();
             contextMenu.ShowFormRequested += contextMenu_ShowFormRequested;
             contextMenu.CancelRequested += contextMenu_CancelRequested;
@@ -74,7 +75,7 @@ namespace QUALERIO
 
             // Redraw is turned back on only after pending messages are handled, so the menu is
             // painted once, in its finished state.
-            NativeMethods.SetRedraw(true, seMainMenuUserControl, ref _eventPtr);
+            Services.NativeMethods.SetRedraw(true, seMainMenuUserControl, ref _eventPtr);
             Thread.Sleep(200);
 
 
@@ -181,7 +182,7 @@ namespace QUALERIO
   
             // Each page switch uses its own saved state, separate from the menu's _eventPtr.
             IntPtr ptrTemp = IntPtr.Zero;
-            NativeMethods.SetRedraw(false, PanelMainContent, ref ptrTemp);
+            Services.NativeMethods.SetRedraw(false, PanelMainContent, ref ptrTemp);
             // The panel always ends up with exactly one page. MainForm_HelpRequested relies on
             // this when it reads Controls[0].
             PanelMainContent.Controls.Clear();
@@ -190,7 +191,7 @@ namespace QUALERIO
             controlToShow.RefreshControl();
 
 
-            NativeMethods.SetRedraw(true, PanelMainContent, ref ptrTemp);
+            Services.NativeMethods.SetRedraw(true, PanelMainContent, ref ptrTemp);
             controlToShow.Focus();
             
         }

@@ -6,6 +6,7 @@ using QUALERIO.Function;
 using QUALERIO.Function.Engine;
 using QUALERIO.NavigationAction;
 using QUALERIO.Services;
+using Controller = QUALERIO.Function.Engine.Controller;
 
 namespace QUALERIO
 {

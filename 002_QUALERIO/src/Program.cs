@@ -1,6 +1,6 @@
 using QUALERIO.Controls;
 using QUALERIO.Function;
-using QUALERIO.Function.Constants;
+using static QUALERIO.Function.Constants;
 using QUALERIO.Function.Helper;
 using QUALERIO.Services;
 using System;

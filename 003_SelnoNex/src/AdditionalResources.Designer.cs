@@ -1,4 +1,4 @@
-namespace SelnoNex {
+namespace QUALERIO.Function {
     /// <summary>
     ///   A strongly-typed resource class, for looking up localized strings, etc.
     /// </summary>
@@ -9,7 +9,7 @@ namespace SelnoNex {
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "4.0.0.0")]
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
     [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
-    internal class AdditionalResources {
+    internal partial class AdditionalResources {
         
         private static global::System.Resources.ResourceManager resourceMan;
         

@@ -271,7 +271,7 @@ namespace QUALERIO.Controls
 
             // The size is read from disk when the file is added. A file that grows afterwards
             // keeps the size it had at that moment.
-            this.gridFiles.Rows.Add(new FileSystemObjectDataGridViewRow(AdditionalResources.GetBitmap(ImageResourceNames.File_16), fileInfo.Name, fileInfo.Length, NativeMethods.GetFileTypeName(fileInfo.FullName), fileInfo.DirectoryName, XmlFileSystemObjectType.File));
+            this.gridFiles.Rows.Add(new FileSystemObjectDataGridViewRow(AdditionalResources.GetBitmap(ImageResourceNames.File_16), fileInfo.Name, fileInfo.Length, Services.NativeMethods.GetFileTypeName(fileInfo.FullName), fileInfo.DirectoryName, XmlFileSystemObjectType.File));
             this.IsDirty = true;
             Cursor.Current = Cursors.Default;
         }
@@ -337,7 +337,7 @@ namespace QUALERIO.Controls
                 openFileDialog.Multiselect = true;
                 // The help button appears on the dialog only under the same condition that selects
                 // the alternative folder browser below.
-                openFileDialog.ShowHelp = Helper.Helper.AmIBlueCon();
+                openFileDialog.ShowHelp = Helper.AmIBlueCon();
 
                 DialogResult dialogResult = openFileDialog.ShowDialog();
 
@@ -364,7 +364,7 @@ namespace QUALERIO.Controls
         {
             // Under this condition a separate folder browser is used. An empty or null result is
             // treated as a cancel.
-            if (Helper.Helper.AmIBlueCon())
+            if (Helper.AmIBlueCon())
             {
                 BrowseForFolder folderSelect = new BrowseForFolder();
                 string path = folderSelect.SelectFolder(string.Empty, null, IntPtr.Zero);
@@ -607,8 +607,8 @@ namespace QUALERIO.Controls
                 // stays in FileSystemObjectSize.
                 DataGridViewCell cell3 = new DataGridViewTextBoxCell
                 {
-                    Value = Helper.Helper.GetReadableFileSize(this.FileSystemObjectSize),
-                    ToolTipText = Helper.Helper.GetReadableFileSize(this.FileSystemObjectSize)
+                    Value = Helper.GetReadableFileSize(this.FileSystemObjectSize),
+                    ToolTipText = Helper.GetReadableFileSize(this.FileSystemObjectSize)
                 };
                 this.Cells.Add(cell3);
 

@@ -11,6 +11,7 @@ namespace QUALERIO.Controls {
     using QUALERIO;
     using QUALERIO.NavigationAction;
     using QUALERIO.Function;
+    using Strings = QUALERIO.Strings;
     using QUALERIO.Function.Task;
 
     /// <summary>

@@ -10,6 +10,7 @@ namespace QUALERIO.Controls
     using QUALERIO.Function.Helper;
     using QUALERIO.Function.Xml;
     using QUALERIO.Properties;
+    using Strings = QUALERIO.Strings;
 
     /// <summary>
     /// Checkable tree of disks (level 0) and their partitions (level 1) in one grid; row 0 is the

@@ -10,6 +10,8 @@ using QUALERIO.Function.Helper;
 using QUALERIO.Function.Task;
 using QUALERIO.NavigationAction;
 using QUALERIO.Services;
+using Controller = QUALERIO.Function.Engine.Controller;
+using NativeMethods = QUALERIO.Function.NativeMethods;
 
 namespace QUALERIO.Controls
 {

@@ -1,4 +1,3 @@
-using SE.QUALERIO.Common.WinformBase.Controls;
 
 namespace QUALERIO.Controls
 {

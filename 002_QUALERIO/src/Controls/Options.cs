@@ -1,4 +1,3 @@
-using SE.QUALERIO.Common.WinformBase.Controls;
 using QUALERIO.Function;
 using QUALERIO.Function.Helper;
 using QUALERIO.Function.Task;
@@ -43,9 +42,9 @@ namespace QUALERIO.Controls
 		{
 			if (LicenseManager.UsageMode == LicenseUsageMode.Designtime)
 				return;
-			chkAutomaticCloseToolTip.SetToolTip(pctInfoBoxAutoClose, QUALERIO.Controls.Strings.DisabledBecauseAutoSaveReportsDisabled);
+			chkAutomaticCloseToolTip.SetToolTip(pctInfoBoxAutoClose, QUALERIO.Strings.DisabledBecauseAutoSaveReportsDisabled);
 			pctInfoBoxAutoClose.Image = AdditionalResources.GetBitmap(Properties.ImageResourceNames.Info_16);
-			chkFreeSpaceEraseClusterTipsToolTip.SetToolTip(pctBoxClusterTipIgnoreOnClean, QUALERIO.Controls.Strings.WillBeIgnoredOnClean);
+			chkFreeSpaceEraseClusterTipsToolTip.SetToolTip(pctBoxClusterTipIgnoreOnClean, QUALERIO.Strings.WillBeIgnoredOnClean);
 			pctBoxClusterTipIgnoreOnClean.Image = AdditionalResources.GetBitmap(Properties.ImageResourceNames.Info_16);
 		}
 
@@ -174,16 +173,16 @@ namespace QUALERIO.Controls
 			// both checks would fail.
 			if (!Directory.Exists(txtFolderPath.Text))
 			{
-				errorProvider1.SetError(txtFolderPath, QUALERIO.Controls.Strings.PleaseEnterAValidFolder);
+				errorProvider1.SetError(txtFolderPath, QUALERIO.Strings.PleaseEnterAValidFolder);
 				return false;
 			}
 			// At least one free-space wiping part must stay selected; all three boxes get the same
 			// error so the user sees the group.
 			if (!chkFreeSpaceEraseClusterTips.Checked && !chkFreeSpaceFreeSpace.Checked && !chkFreeSpaceMFTRecords.Checked)
 			{
-				errorProvider1.SetError(chkFreeSpaceEraseClusterTips, QUALERIO.Controls.Strings.PleaseChooseOneOption);
-				errorProvider1.SetError(chkFreeSpaceMFTRecords, QUALERIO.Controls.Strings.PleaseChooseOneOption);
-				errorProvider1.SetError(chkFreeSpaceFreeSpace, QUALERIO.Controls.Strings.PleaseChooseOneOption);
+				errorProvider1.SetError(chkFreeSpaceEraseClusterTips, QUALERIO.Strings.PleaseChooseOneOption);
+				errorProvider1.SetError(chkFreeSpaceMFTRecords, QUALERIO.Strings.PleaseChooseOneOption);
+				errorProvider1.SetError(chkFreeSpaceFreeSpace, QUALERIO.Strings.PleaseChooseOneOption);
 				return false;
 			}
 			return true;

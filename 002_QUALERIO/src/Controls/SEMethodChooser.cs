@@ -3,7 +3,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using QUALERIO.Function;
 using static QUALERIO.Function.Constants;
-using QUALERIO.Function.NativeMethods;
+using static QUALERIO.Function.NativeMethods;
 using QUALERIO.NavigationAction;
 using QUALERIO.Services;
 using QUALERIO.Function.Xml;

@@ -1,4 +1,3 @@
-using SE.QUALERIO.Common.WinformBase.Controls;
 using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Drawing2D;

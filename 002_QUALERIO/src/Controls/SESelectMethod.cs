@@ -2,7 +2,7 @@ using System;
 using System.Windows.Forms;
 using QUALERIO.Function;
 using static QUALERIO.Function.Constants;
-using QUALERIO.Function.NativeMethods;
+using static QUALERIO.Function.NativeMethods;
 using QUALERIO.Services;
 
 namespace QUALERIO.Controls

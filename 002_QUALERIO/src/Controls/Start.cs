@@ -7,7 +7,6 @@ using QUALERIOResources = QUALERIO.Properties.Resources;
 using QUALERIO.NavigationAction;
 using QUALERIO.Function;
 using QUALERIO.Function.Xml;
-using QUALERIO.Controls.DeleteList;
 using QUALERIO.Function.Task;
 using System.Drawing;
 using QUALERIO.Function.Helper;

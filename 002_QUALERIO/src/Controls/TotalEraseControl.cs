@@ -133,7 +133,7 @@ namespace QUALERIO.Controls
                                             Filter = string.Format("{0}|*.txt", Strings.TextFile),
                                             Title = Strings.SaveReport,
                                             FileName = string.Format(Strings.TotalEraseReportWithDate, DateTime.Now.ToString(Strings.DateFormatForFileName)),
-                                            ShowHelp = Helper.Helper.AmIValnoLio(),
+                                            ShowHelp = Function.Helper.Helper.AmIValnoLio(),
                                             InitialDirectory = "::{20D04FE0-3AEA-1069-A2D8-08002B30309D}",
                                         };
 
@@ -227,7 +227,7 @@ namespace QUALERIO.Controls
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(TotalEraseControl));
             this.lblTotalEraseInfo = new System.Windows.Forms.Label();
             this.cmdExecuteNow = new System.Windows.Forms.Button();
-            this.seHeaderAndDescriptionUserControl1 = new QUALERIO.SEHeaderAndDescription();
+            this.seHeaderAndDescriptionUserControl1 = new QUALERIO.Controls.SEHeaderAndDescription();
             this.lblReportPathForTotalEraseInfo = new System.Windows.Forms.Label();
             this.txtReportPathForTotalErase = new System.Windows.Forms.TextBox();
             this.lblReportPathForTotalErase = new System.Windows.Forms.Label();

@@ -15,6 +15,9 @@ namespace QUALERIO.Services
         private const int EM_SETEVENTMASK = 1093;
         private const int WM_SETREDRAW = 11;
         private const int WM_USER = 1024;
+        internal const byte AC_SRC_OVER = 0x00;
+        internal const byte AC_SRC_ALPHA = 0x01;
+        internal const int ULW_ALPHA = 0x02;
 
         [DllImport("kernel32.dll", SetLastError=true)]
         public static extern uint WaitForSingleObject(IntPtr hHandle, uint dwMilliseconds);

@@ -300,7 +300,7 @@ namespace QUALERIO.Services
         /// <summary>
         /// Reads go to the per-user key unless readFromPoliciesKey is true.
         /// </summary>
-        private static string ReadFromRegistry(string valueName, bool readFromPoliciesKey)
+        internal static string ReadFromRegistry(string valueName, bool readFromPoliciesKey)
         {
             return ReadFromRegistry(HKCURegistryPath, valueName, readFromPoliciesKey);
         }
@@ -351,7 +351,7 @@ namespace QUALERIO.Services
         /// </summary>
         /// <param name="valueName">Name of the Key in the HKCU part of the registry in which the value will be written</param>
         /// <param name="valueData">The value to write to the registry</param>
-        private static void WriteToRegistry(string valueName, string valueData)
+        internal static void WriteToRegistry(string valueName, string valueData)
         {
             try
             {

@@ -1,0 +1,84 @@
+namespace QUALERIO.Function.Task
+{
+    using System.Collections.Generic;
+    using System.IO;
+    using QUALERIO.Function.Xml;
+
+    /// <summary>Erases the files and folders the user selected.</summary>
+    public class DeleteFilesFoldersTask : BaseTask
+    {
+        private static DeleteFilesFoldersTask _instance;
+
+        public static DeleteFilesFoldersTask Instance
+        {
+            get { return _instance ?? (_instance = new DeleteFilesFoldersTask()); }
+        }
+
+        /// <summary>
+        /// Adds files and folders by name; with resolveDirectories a folder is expanded into the
+        /// objects it holds, as the Files &amp; folders page does.
+        /// </summary>
+        public void AddObjectNamesToSelectedObjects(IEnumerable<string> objectNames, bool resolveDirectories)
+        {
+            if (!resolveDirectories)
+            {
+                AddObjectNamesToSelectedObjects(objectNames);
+                return;
+            }
+            foreach (string name in objectNames)
+            {
+                if (Directory.Exists(name))
+                {
+                    foreach (XmlFileSystemObject fileSystemObject in DirectoryHelper.ResolveDirectoryToXmlFileSystemObjects(new DirectoryInfo(name)))
+                        UserSelectedFileSystemObjects.Add(fileSystemObject);
+                }
+                else
+                {
+                    AddObjectNamesToSelectedObjects(new[] { name });
+                }
+            }
+        }
+    }
+
+    /// <summary>Copies the selected files and folders to a target, then erases the originals.</summary>
+    public class SecureMoveTask : BaseTask
+    {
+        private static SecureMoveTask _instance;
+
+        public static SecureMoveTask Instance
+        {
+            get { return _instance ?? (_instance = new SecureMoveTask()); }
+        }
+
+        public override string TargetForFileMove { get; set; }
+    }
+
+    /// <summary>Erases report files from the Reports page; it is not queued.</summary>
+    public class DeleteReportsTask : BaseTask
+    {
+        private static DeleteReportsTask _instance;
+
+        public static DeleteReportsTask Instance
+        {
+            get { return _instance ?? (_instance = new DeleteReportsTask()); }
+        }
+
+        /// <summary>Erases the report's file; true when it is gone.</summary>
+        public bool DeleteReportList(XmlReportLite report)
+        {
+            try
+            {
+                File.Delete(report.FileName);
+            }
+            catch (IOException ex)
+            {
+                LogClass.LogException(ex);
+            }
+            catch (System.UnauthorizedAccessException ex)
+            {
+                LogClass.LogException(ex);
+            }
+            return !File.Exists(report.FileName);
+        }
+    }
+}
