@@ -2,7 +2,6 @@ namespace QUALERIO.Function
 {
     using System;
     using System.IO;
-    using System.Windows.Forms;
     using System.Xml;
     using System.Xml.Serialization;
 
@@ -28,7 +27,7 @@ namespace QUALERIO.Function
         /// <summary>Null when the file is missing, broken, lacks a level, or its levels don't rise.</summary>
         internal static AnalyserStatusLimits Load()
         {
-            return Load(Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), FileName));
+            return Load(Path.Combine(Constants.ProgramFolder, FileName));
         }
 
         internal static AnalyserStatusLimits Load(string file)

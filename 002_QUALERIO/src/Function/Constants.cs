@@ -97,6 +97,12 @@ namespace QUALERIO.Function
             { ESafeEraseMethode.Schneier, 25 }
         };
 
+        /// <summary>The folder the program runs from.</summary>
+        public static string ProgramFolder
+        {
+            get { return AppDomain.CurrentDomain.BaseDirectory; }
+        }
+
         /// <summary>The program's folder for its data of this user, e.g. ~/.local/share/ALRITRA/Eraser.</summary>
         public static string PathToProgramData
         {

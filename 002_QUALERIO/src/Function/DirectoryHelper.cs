@@ -4,7 +4,6 @@ namespace QUALERIO.Function
     using System.Collections.Generic;
     using System.IO;
     using System.Linq;
-    using System.Windows.Forms;
     using QUALERIO.Function.Xml;
 
     public static class DirectoryHelper
@@ -14,7 +13,7 @@ namespace QUALERIO.Function
         {
             get
             {
-                yield return Path.GetDirectoryName(Application.ExecutablePath);
+                yield return Constants.ProgramFolder;
                 yield return Environment.GetFolderPath(Environment.SpecialFolder.Windows);
                 yield return Environment.GetFolderPath(Environment.SpecialFolder.System);
                 yield return Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles);

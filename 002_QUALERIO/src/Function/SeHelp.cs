@@ -9,7 +9,7 @@ namespace QUALERIO.Function
         /// <summary>Opens the help file beside the program at the topic.</summary>
         public static void ShowHelp(int helpTopicId)
         {
-            string helpFile = Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), Properties.Resources.HelpFileName);
+            string helpFile = Path.Combine(Constants.ProgramFolder, Properties.Resources.HelpFileName);
             Help.ShowHelp(null, helpFile, HelpNavigator.TopicId, helpTopicId.ToString(CultureInfo.InvariantCulture));
         }
     }
