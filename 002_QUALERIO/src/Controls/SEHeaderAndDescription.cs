@@ -16,9 +16,10 @@ namespace QUALERIO.Controls
                 Dock = DockStyle.Top,
                 Height = 22,
                 Font = new Font(Font.FontFamily, 11f, FontStyle.Bold),
-                AutoEllipsis = true
+                AutoEllipsis = true,
+                UseMnemonic = false
             };
-            _lblDescription = new Label { Dock = DockStyle.Fill, AutoEllipsis = true };
+            _lblDescription = new Label { Dock = DockStyle.Fill, AutoEllipsis = true, UseMnemonic = false };
             Controls.Add(_lblDescription);
             Controls.Add(_lblName);
             BackColor = SystemColors.Window;

@@ -157,8 +157,9 @@ namespace QUALERIO.Controls
                 else
                 {
                     // Undoes the shift from the non-null branch, using the box width while it
-                    // still matches the image that was set.
-                    Padding = new Padding(Padding.Left - _pctBoxLeft.Width, Padding.Top, Padding.Right, Padding.Bottom);
+                    // still matches the image that was set; without an image there is no shift.
+                    if (_pctBoxLeft.Image != null)
+                        Padding = new Padding(Padding.Left - _pctBoxLeft.Width, Padding.Top, Padding.Right, Padding.Bottom);
                     _pctBoxLeft.Image = null;
                     _pctBoxLeft.Visible = false;
                     _pctBoxLeft.Top = -100;
