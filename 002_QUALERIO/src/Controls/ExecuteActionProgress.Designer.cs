@@ -115,7 +115,7 @@ namespace QUALERIO.Controls
 
             UserCancelOperation = false;
 
-            toolStripMenuItemAutomaticShutdown.Enabled = SettingsClassGUI.AutomaticSaveReports || SettingsClassGUI.AutomaticSaveReports;
+            toolStripMenuItemAutomaticShutdown.Enabled = SettingsClassGUI.AutomaticSaveReports || SettingsClassGUI.EnableAutomaticShutdownOptionWithoutAutomaticSaveReportOption;
 
             _newEntriesInLog = 0;
 
@@ -209,7 +209,7 @@ namespace QUALERIO.Controls
                 InvokeExecutionFinished(new EventArgs());
             }
 
-            LogClass.WriteToLog("Controller_EngineFinished start");
+            LogClass.WriteToLog("Controller_EngineFinished end");
         }
 
         private void ShutDownComputer()
@@ -238,7 +238,7 @@ namespace QUALERIO.Controls
                 txtTimeLeft.Text = e.Progress.TimeLeft;
                 txtTaskCount.Text = e.Progress.TaskCount;
 
-                progressBar1.TextToShow = e.Progress.ProgressInPercent.ToString();
+                progressBar1.TextToShow = e.Progress.ProgressInPercent + "%";
 
                 UpdateCurrentDatagridRows(e.Progress);
             }
@@ -503,6 +503,8 @@ namespace QUALERIO.Controls
         /// </summary>
         private void gridLogMessages_Scroll(object sender, ScrollEventArgs e)
         {
+            // An empty grid has no first cell.
+            if (gridLogMessages.FirstDisplayedCell == null) return;
             // current firstvisible row up to lowest row ==> to redraw
             for (int i = gridLogMessages.FirstDisplayedCell.RowIndex; i < gridLogMessages.Rows.Count; i++)
             {
@@ -518,6 +520,8 @@ namespace QUALERIO.Controls
         /// </summary>
         private void gridStatusMessages_Scroll(object sender, ScrollEventArgs e)
         {
+            // An empty grid has no first cell.
+            if (gridStatusMessages.FirstDisplayedCell == null) return;
             // current firstvisible row up to lowest row ==> to redraw
             for (int i = gridStatusMessages.FirstDisplayedCell.RowIndex; i < gridStatusMessages.Rows.Count; i++)
             {

@@ -131,18 +131,27 @@ namespace QUALERIO.Controls
 		{
 			_closingAllowed = true;
 			QUALERIO.Function.MessageChannel.SendAnswer(btnLeft.DialogResult);
+			// Mono raises FormClosing when the button sets DialogResult, before this handler
+			// allows it; setting it again here ends the dialog on every platform.
+			DialogResult = btnLeft.DialogResult;
 		}
 
 		private void btnMiddle_Click(object sender, System.EventArgs e)
 		{
 			_closingAllowed = true;
 			QUALERIO.Function.MessageChannel.SendAnswer(btnMiddle.DialogResult);
+			// Mono raises FormClosing when the button sets DialogResult, before this handler
+			// allows it; setting it again here ends the dialog on every platform.
+			DialogResult = btnMiddle.DialogResult;
 		}
 
 		private void btnRight_Click(object sender, System.EventArgs e)
 		{
 			_closingAllowed = true;
 			QUALERIO.Function.MessageChannel.SendAnswer(btnRight.DialogResult);
+			// Mono raises FormClosing when the button sets DialogResult, before this handler
+			// allows it; setting it again here ends the dialog on every platform.
+			DialogResult = btnRight.DialogResult;
 		}
 
 		protected override void Dispose(bool disposing)

@@ -128,21 +128,22 @@ namespace QUALERIO.Function.Xml
             string path = Path.GetFullPath(ObjectPath).TrimEnd(Path.DirectorySeparatorChar);
             foreach (string protectedFolder in DirectoryHelper.ProtectedFolders)
             {
-                // A protected folder itself, or any folder holding one, is refused; what lies
-                // inside a protected folder (e.g. the user's temporary files) is not.
-                if (IsSameOrParent(path, protectedFolder))
+                // A protected folder, what it holds and any folder holding it are refused.
+                if (IsRelated(path, protectedFolder))
                     return new SecureDeletionCheckResult(false, string.Format(Strings.ObjectCannotBeDeleted, ObjectPath));
             }
             return SecureDeletionCheckResult.Ok;
         }
 
-        private static bool IsSameOrParent(string path, string folder)
+        /// <summary>True when path is the folder, lies in it or holds it.</summary>
+        private static bool IsRelated(string path, string folder)
         {
             if (string.IsNullOrEmpty(folder)) return false;
             folder = folder.TrimEnd(Path.DirectorySeparatorChar);
-            if (path.Length == 0) return true;
+            if (path.Length == 0 || folder.Length == 0) return true;
             return string.Equals(folder, path, StringComparison.OrdinalIgnoreCase) ||
-                   folder.StartsWith(path + Path.DirectorySeparatorChar, StringComparison.OrdinalIgnoreCase);
+                   folder.StartsWith(path + Path.DirectorySeparatorChar, StringComparison.OrdinalIgnoreCase) ||
+                   path.StartsWith(folder + Path.DirectorySeparatorChar, StringComparison.OrdinalIgnoreCase);
         }
 
         /// <summary>
