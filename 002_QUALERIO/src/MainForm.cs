@@ -349,6 +349,8 @@ namespace QUALERIO
                     }
                 };
                 process.Start();
+                // The converter's output is read, so a full pipe cannot stall it.
+                process.StandardOutput.ReadToEnd();
                 // Blocks until the converter exits, so the folder is not deleted while it is still
                 // being read.
                 process.WaitForExit();

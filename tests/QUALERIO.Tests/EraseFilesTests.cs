@@ -71,7 +71,7 @@ namespace QUALERIO.Tests
             MakeFile(Path.Combine("dir", "c.txt"), 10);
             string tree = Path.GetDirectoryName(folder);
             SettingsClassGUI.AutomaticSaveReports = true;
-            int reportsBefore = Directory.GetFiles(SettingsClass.ReportsFolder).Length;
+            string[] reportsBefore = Directory.GetFiles(SettingsClass.ReportsFolder);
 
             ExecuteActionProgress progress = WaitForFinish(StartRun(ESafeEraseMethode.DoD, false, file, tree));
 
@@ -80,7 +80,7 @@ namespace QUALERIO.Tests
             Assert.Equal(new[] { "4", "73.25 KB", new TMethod(ESafeEraseMethode.DoD).Name },
                 GuiHost.Run(() => new[] { "txtItemCountFinish", "txtDataAmountFinish", "txtMehodFinish" }.Select(n => GuiHost.Field<TextBox>(progress, n).Text).ToArray()));
             Assert.Empty(Directory.GetFileSystemEntries(_folder));
-            string report = Directory.GetFiles(SettingsClass.ReportsFolder).Except(Directory.GetFiles(SettingsClass.ReportsFolder).Take(reportsBefore)).OrderBy(File.GetLastWriteTime).Last();
+            string report = Directory.GetFiles(SettingsClass.ReportsFolder).Except(reportsBefore).Single();
             XmlReportLite lite = XmlReportLite.ReadReport(report);
             Assert.Equal(XmlReportStatus.Ok, lite.ReportStatus);
             Assert.Contains(file, File.ReadAllText(report));

@@ -185,8 +185,8 @@ namespace QUALERIO.Controls
                         reportView1.ShowDialog();
                         reportView1.Dispose(); 
                     }
-                    catch { 
-                        LogClass.LogException(exception);
+                    catch (Exception retryException) { 
+                        LogClass.LogException(retryException);
                         MessageBox.Show(Strings.ReportNotAvailible, string.Empty, MessageBoxButtons.OK, MessageBoxIcon.Exclamation); 
                     }
                 }
@@ -477,7 +477,9 @@ namespace QUALERIO.Controls
             {
                 _report = report;
                 _imgCell = new DataGridViewImageCell();
-                // A status outside these cases leaves the image cell with no value.
+                // A status outside these cases leaves the image cell with no value, shown as no
+                // picture rather than the grid's error picture.
+                _imgCell.Style.NullValue = null;
                 if (report.ReportStatus == XmlReportStatus.Ok)
                     _imgCell.Value = AdditionalResources.GetBitmap(ImageResourceNames.Report_16);
                 else if(report.ReportStatus == XmlReportStatus.Attention || report.ReportStatus == XmlReportStatus.TakeUpsNotWritten)
@@ -494,13 +496,13 @@ namespace QUALERIO.Controls
                     {
                         foreach (string task in report.XmlReportTasks)
                         {
-                            // Each task gets a ", " prefix, and then only the first comma is
-                            // removed: tasks a and b give " a, b".
+                            // Each task gets a ", " prefix, and then the first one is removed:
+                            // tasks a and b give "a, b".
                             tasks += string.Format(", {0}", task);
                         }
                         if (tasks.Length > 0)
                         {
-                            tasks = tasks.Remove(0, 1);
+                            tasks = tasks.Remove(0, 2);
                         }
                     }
                     testCell.Value = tasks;

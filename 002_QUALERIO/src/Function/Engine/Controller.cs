@@ -107,11 +107,17 @@ namespace QUALERIO.Function.Engine
             _lastReport.Save(path);
         }
 
-        /// <summary>Where a report is saved automatically: the reports folder, with the date in its name.</summary>
+        /// <summary>
+        /// Where a report is saved automatically: the reports folder, with the date in its name and a
+        /// number added when a report of the same second is there already.
+        /// </summary>
         internal static string GetAutomaticReportPath()
         {
-            string name = string.Format(QUALERIO.Strings.ReportWithDate, DateTime.Now.ToString(QUALERIO.Strings.DateFormatForFileName, CultureInfo.CurrentCulture));
-            return Path.Combine(SettingsClass.ReportsFolder, name + ".html");
+            string name = Path.Combine(SettingsClass.ReportsFolder, string.Format(QUALERIO.Strings.ReportWithDate, DateTime.Now.ToString(QUALERIO.Strings.DateFormatForFileName, CultureInfo.CurrentCulture)));
+            string path = name + ".html";
+            for (int number = 2; File.Exists(path); number++)
+                path = string.Format(CultureInfo.InvariantCulture, "{0}_{1}.html", name, number);
+            return path;
         }
 
         private static void Raise(Run run, EventHandler<EngineProgressEventArgs> handlerEvent, EngineProgressEventArgs.EngineProgress progress)

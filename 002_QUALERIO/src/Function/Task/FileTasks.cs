@@ -63,12 +63,13 @@ namespace QUALERIO.Function.Task
             get { return _instance ?? (_instance = new DeleteReportsTask()); }
         }
 
-        /// <summary>Erases the report's file; true when it is gone.</summary>
+        /// <summary>Erases the report's file with the default method; true when it is gone.</summary>
         public bool DeleteReportList(XmlReportLite report)
         {
             try
             {
-                File.Delete(report.FileName);
+                if (File.Exists(report.FileName))
+                    new Engine.FileEraser(new TMethod(SettingsClass.StdMethod).Passes).Erase(report.FileName, false);
             }
             catch (IOException ex)
             {
