@@ -70,6 +70,24 @@ namespace QUALERIO.Function {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to This area does not exist on this computer..
+        /// </summary>
+        internal static string AreaDoesNotExist {
+            get {
+                return ResourceManager.GetString("AreaDoesNotExist", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to {0}: nothing to delete was found..
+        /// </summary>
+        internal static string AreaIsEmpty {
+            get {
+                return ResourceManager.GetString("AreaIsEmpty", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to The cookies the Flash browser plug-in stores..
         /// </summary>
         internal static string DeleteAdobeFlashTask_Description {
