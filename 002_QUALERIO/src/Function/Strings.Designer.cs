@@ -88,6 +88,51 @@ namespace QUALERIO.Function {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Cache (temporary internet files).
+        /// </summary>
+        internal static string BrowserData_Cache {
+            get {
+                return ResourceManager.GetString("BrowserData_Cache", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Cookies.
+        /// </summary>
+        internal static string BrowserData_Cookies {
+            get {
+                return ResourceManager.GetString("BrowserData_Cookies", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Favourites and bookmarks.
+        /// </summary>
+        internal static string BrowserData_Favorites {
+            get {
+                return ResourceManager.GetString("BrowserData_Favorites", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Saved form data and passwords.
+        /// </summary>
+        internal static string BrowserData_FormDataAndPasswords {
+            get {
+                return ResourceManager.GetString("BrowserData_FormDataAndPasswords", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to History.
+        /// </summary>
+        internal static string BrowserData_History {
+            get {
+                return ResourceManager.GetString("BrowserData_History", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to The cookies the Flash browser plug-in stores..
         /// </summary>
         internal static string DeleteAdobeFlashTask_Description {
