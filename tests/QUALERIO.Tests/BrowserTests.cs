@@ -24,6 +24,7 @@ namespace QUALERIO.Tests
         {
             foreach (string folder in _made.Where(Directory.Exists)) Directory.Delete(folder, true);
             DeleteInternetFilesTask.Instance.DetectBrowsers();
+            DeleteInternetFiles.Instance.NavigationControl = null;
         }
 
         private static string Make(string baseFolder, string relativePath, string content = "data")

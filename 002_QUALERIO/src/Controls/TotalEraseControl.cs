@@ -102,8 +102,9 @@ namespace QUALERIO.Controls
                 // the state at this click counts.
                 TotalErase.Instance.AlsoDeleteExternalDrives = this.chkAlsoDeleteExternalDrives.Checked;
 
-                TasksToExecute.Add(TotalErase.Instance.EngineTask);
-                Controller.ActionOnChanged(ExecuteTasks.Instance);
+                // Only a queued task is run; a task that is not available was refused.
+                if (TasksToExecute.Add(TotalErase.Instance.EngineTask))
+                    Controller.ActionOnChanged(ExecuteTasks.Instance);
             }
         }
 

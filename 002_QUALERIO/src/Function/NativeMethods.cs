@@ -3,8 +3,10 @@ namespace QUALERIO.Function
     using System;
     using System.Collections.Generic;
     using System.Globalization;
+    using System.Linq;
     using Microsoft.Win32;
     using QUALERIO.Function.Xml;
+    using Stubs.Devices;
     using Stubs.Licence;
 
     /// <summary>
@@ -44,11 +46,65 @@ namespace QUALERIO.Function
         }
 
         /// <summary>
-        /// The disks and their partitions (or, for free-space wiping, the partitions' free space).
+        /// The disks and, with the disk's device path as their ObjectPath, their partitions; new
+        /// objects on every call. For free-space wiping a partition without a file system can't be
+        /// chosen; the hide switches make disks or partitions unselectable.
         /// </summary>
         public static IEnumerable<XmlFileSystemObject> GetDrivesAndRegions(bool forFreeSpaceWiping, bool hideUnpartitionedAreas, bool hideSelectionOfHardDisks, bool hideSelectionOfRegions)
         {
-            return new List<XmlFileSystemObject>();
+            var objects = new List<XmlFileSystemObject>();
+            List<DiskEntry> disks = EAL.Instance.Disks;
+            for (int i = 0; i < disks.Count; i++)
+            {
+                DiskEntry disk = disks[i];
+                XmlDiskType diskType;
+                XmlBusType busType;
+                if (!Enum.TryParse(disk.DiskType, true, out diskType)) diskType = XmlDiskType.HardDisk;
+                if (!Enum.TryParse(disk.BusType, true, out busType)) busType = XmlBusType.Unknown;
+                long diskSize = new System.IO.FileInfo(disk.Image).Length;
+                objects.Add(new XmlFileSystemObject
+                {
+                    ObjectType = XmlFileSystemObjectType.Disk, ObjectPath = disk.Image, ObjectName = disk.Name ?? System.IO.Path.GetFileName(disk.Image),
+                    Size = diskSize, DiskId = i + 1, DiskType = diskType, BusType = busType, FileSystem = string.Empty,
+                    ObjectIsDisabled = hideSelectionOfHardDisks
+                });
+
+                long end = 0;
+                int number = 0;
+                foreach (PartitionEntry partition in disk.Partitions.OrderBy(p => p.Offset))
+                {
+                    if (!hideUnpartitionedAreas && partition.Offset > end)
+                        objects.Add(UnpartitionedArea(disk.Image, i + 1, diskType, busType, end, partition.Offset - end, hideSelectionOfRegions));
+                    end = Math.Max(end, partition.Offset + partition.Length);
+                    bool hasFileSystem = !string.IsNullOrEmpty(partition.FileSystem) && !string.IsNullOrEmpty(partition.Folder);
+                    number++;
+                    objects.Add(new XmlFileSystemObject
+                    {
+                        ObjectType = XmlFileSystemObjectType.Partition, ObjectPath = disk.Image,
+                        ObjectName = string.IsNullOrEmpty(partition.Label) ? string.Format(CultureInfo.CurrentCulture, Strings.PartitionName, number) : partition.Label,
+                        PartitionNumber = number,
+                        Offset = partition.Offset, Size = partition.Length, FileSystem = partition.FileSystem ?? string.Empty, MountPoint = partition.Folder,
+                        DiskId = i + 1, DiskType = diskType, BusType = busType, RegionId = partition.Region,
+                        IsSystemDrive = partition.System, IsActiv = partition.Boot, IsPageFileDrive = partition.PageFile,
+                        IsUneraseable = partition.Uneraseable, IsOnlyDestructableOffline = partition.System || partition.PageFile,
+                        ObjectIsDisabled = hideSelectionOfRegions || (forFreeSpaceWiping && !hasFileSystem),
+                        CommentText = forFreeSpaceWiping && !hasFileSystem ? Strings.NoFileSystem : null
+                    });
+                }
+                if (!hideUnpartitionedAreas && diskSize > end)
+                    objects.Add(UnpartitionedArea(disk.Image, i + 1, diskType, busType, end, diskSize - end, hideSelectionOfRegions));
+            }
+            return objects;
+        }
+
+        private static XmlFileSystemObject UnpartitionedArea(string image, int diskId, XmlDiskType diskType, XmlBusType busType, long offset, long size, bool disabled)
+        {
+            return new XmlFileSystemObject
+            {
+                ObjectType = XmlFileSystemObjectType.Partition, ObjectPath = image, ObjectName = Strings.UnpartitionedArea,
+                Offset = offset, Size = size, FileSystem = string.Empty, DiskId = diskId, DiskType = diskType, BusType = busType,
+                ObjectIsDisabled = disabled
+            };
         }
 
         /// <summary>1 Professional, 3 Workstation, anything else Server, as the installer recorded it.</summary>
@@ -63,6 +119,13 @@ namespace QUALERIO.Function
         public class EAL
         {
             private static EAL _instance;
+            private List<DiskEntry> _disks;
+
+            /// <summary>The disks of the device layer, read once until RefreshDrives.</summary>
+            internal List<DiskEntry> Disks
+            {
+                get { return _disks ?? (_disks = DeviceLayer.Load(SettingsClass.DiskImagesDescription).Disks); }
+            }
 
             public static EAL Instance
             {
@@ -78,6 +141,7 @@ namespace QUALERIO.Function
             /// <summary>Reads the drives again on the next GetDrivesAndRegions.</summary>
             public void RefreshDrives()
             {
+                _disks = null;
             }
 
             /// <summary>What the file manager handed over: 0 nothing, 1 files and folders, 2 recycle bin, 3 disk, 4 free space, 5 secure move.</summary>

@@ -99,6 +99,13 @@ namespace QUALERIO.Function
             get { return ReadBool("AllowVolumeErase", true); }
         }
 
+        /// <summary>The file describing the disk images the device layer stands in with (stubs/Devices).</summary>
+        public static string DiskImagesDescription
+        {
+            get { return ReadString("DiskImagesDescription", Path.Combine(Constants.PathToProgramData, "Disks.xml")); }
+            set { Write("DiskImagesDescription", value); }
+        }
+
         /// <summary>Delete lists loaded or saved lately, newest first; a new list on every read.</summary>
         public static List<string> RecentDeleteListsFiles
         {

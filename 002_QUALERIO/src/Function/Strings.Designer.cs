@@ -133,6 +133,15 @@ namespace QUALERIO.Function {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Cluster tips of {0}.
+        /// </summary>
+        internal static string ClusterTipsOf {
+            get {
+                return ResourceManager.GetString("ClusterTipsOf", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to The cookies the Flash browser plug-in stores..
         /// </summary>
         internal static string DeleteAdobeFlashTask_Description {
@@ -385,6 +394,15 @@ namespace QUALERIO.Function {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Free space of {0}.
+        /// </summary>
+        internal static string FreeSpaceOf {
+            get {
+                return ResourceManager.GetString("FreeSpaceOf", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Overwrite the free space of partitions, so deleted files cannot be restored. No file is lost..
         /// </summary>
         internal static string FreeSpaceWipingTask_Description {
@@ -520,11 +538,47 @@ namespace QUALERIO.Function {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to File system records of {0}.
+        /// </summary>
+        internal static string MftRecordsOf {
+            get {
+                return ResourceManager.GetString("MftRecordsOf", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to No supported browser was found..
         /// </summary>
         internal static string NoBrowserFound {
             get {
                 return ResourceManager.GetString("NoBrowserFound", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to No disk was found..
+        /// </summary>
+        internal static string NoDiskFound {
+            get {
+                return ResourceManager.GetString("NoDiskFound", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to No file system.
+        /// </summary>
+        internal static string NoFileSystem {
+            get {
+                return ResourceManager.GetString("NoFileSystem", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Not available on this device..
+        /// </summary>
+        internal static string NotAvailableOnThisDevice {
+            get {
+                return ResourceManager.GetString("NotAvailableOnThisDevice", resourceCulture);
             }
         }
         
@@ -552,6 +606,15 @@ namespace QUALERIO.Function {
         internal static string Overwriting {
             get {
                 return ResourceManager.GetString("Overwriting", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Partition {0}.
+        /// </summary>
+        internal static string PartitionName {
+            get {
+                return ResourceManager.GetString("PartitionName", resourceCulture);
             }
         }
         
@@ -610,6 +673,15 @@ namespace QUALERIO.Function {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Total erase report {0}.
+        /// </summary>
+        internal static string TotalEraseReportOf {
+            get {
+                return ResourceManager.GetString("TotalEraseReportOf", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Securely erase every internal disk of this computer and write a report..
         /// </summary>
         internal static string TotalEraseTask_Description {
@@ -624,6 +696,15 @@ namespace QUALERIO.Function {
         internal static string TotalEraseTask_Name {
             get {
                 return ResourceManager.GetString("TotalEraseTask_Name", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Unpartitioned area.
+        /// </summary>
+        internal static string UnpartitionedArea {
+            get {
+                return ResourceManager.GetString("UnpartitionedArea", resourceCulture);
             }
         }
         

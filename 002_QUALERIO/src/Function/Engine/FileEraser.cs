@@ -35,12 +35,7 @@ namespace QUALERIO.Function.Engine
         {
             var file = new FileInfo(path);
             long length = file.Length;
-            if (simulate)
-            {
-                for (int pass = 1; pass <= _passes.Count; pass++)
-                    BlockWritten?.Invoke(pass, length);
-                return true;
-            }
+            if (simulate) return Count(length);
 
             if ((file.Attributes & FileAttributes.ReadOnly) != 0)
                 file.Attributes &= ~FileAttributes.ReadOnly;
@@ -55,6 +50,14 @@ namespace QUALERIO.Function.Engine
                 stream.SetLength(0);
             }
             RemoveWithRandomName(file);
+            return true;
+        }
+
+        /// <summary>What a simulation does instead of writing: each pass counts the length as written.</summary>
+        internal bool Count(long length)
+        {
+            for (int pass = 1; pass <= _passes.Count; pass++)
+                BlockWritten?.Invoke(pass, length);
             return true;
         }
 

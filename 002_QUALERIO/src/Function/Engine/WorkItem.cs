@@ -74,6 +74,59 @@ namespace QUALERIO.Function.Engine
             }
         }
 
+        /// <summary>Overwrites a stretch of a disk's bytes with each pass, as disk erase does.</summary>
+        internal static WorkItem OverwriteRegion(string displayName, string device, long offset, long length)
+        {
+            return new WorkItem(displayName, length, true, false, (method, simulate, blockWritten, stop) =>
+            {
+                var eraser = new FileEraser(method.Passes) { BlockWritten = blockWritten, StopRequested = stop };
+                if (simulate) return eraser.Count(length);
+                using (Stream disk = Stubs.Devices.DeviceLayer.OpenDisk(device))
+                {
+                    for (int pass = 0; pass < method.Passes.Count; pass++)
+                        if (!eraser.Overwrite(disk, offset, length, method.Passes[pass], pass + 1)) return false;
+                }
+                return true;
+            });
+        }
+
+        /// <summary>
+        /// Fills the free space of a file system with a wipe file written with each pass, then removes
+        /// it; the files already there are not touched.
+        /// </summary>
+        internal static WorkItem WipeFreeSpace(string displayName, string folder, long freeSpace)
+        {
+            return new WorkItem(displayName, freeSpace, true, false, (method, simulate, blockWritten, stop) =>
+            {
+                var eraser = new FileEraser(method.Passes) { BlockWritten = blockWritten, StopRequested = stop };
+                if (simulate) return eraser.Count(freeSpace);
+                var wipeFile = new FileInfo(Path.Combine(folder, "~wipe_" + Path.GetRandomFileName()));
+                try
+                {
+                    using (var stream = new FileStream(wipeFile.FullName, FileMode.CreateNew, FileAccess.Write, FileShare.None, 64 * 1024, FileOptions.WriteThrough))
+                    {
+                        for (int pass = 0; pass < method.Passes.Count; pass++)
+                            if (!eraser.Overwrite(stream, 0, freeSpace, method.Passes[pass], pass + 1)) return false;
+                    }
+                    return true;
+                }
+                finally
+                {
+                    wipeFile.Refresh();
+                    if (wipeFile.Exists) FileEraser.RemoveWithRandomName(wipeFile);
+                }
+            });
+        }
+
+        /// <summary>A step the device can't do: it is reported as not available, not faked.</summary>
+        internal static WorkItem NotAvailable(string displayName)
+        {
+            return new WorkItem(displayName, 0, false, false, (method, simulate, blockWritten, stop) =>
+            {
+                throw new NotSupportedException(Strings.NotAvailableOnThisDevice);
+            });
+        }
+
         internal static WorkItem EraseFile(FileInfo file, bool isSubObject)
         {
             long size = file.Exists ? file.Length : 0;

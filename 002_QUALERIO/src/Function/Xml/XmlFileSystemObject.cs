@@ -155,12 +155,12 @@ namespace QUALERIO.Function.Xml
             var other = obj as XmlFileSystemObject;
             if (other == null) return false;
             return other.ObjectType == ObjectType && other.DiskId == DiskId && other.PartitionNumber == PartitionNumber &&
-                   string.Equals(other.ObjectPath, ObjectPath, StringComparison.Ordinal);
+                   other.Offset == Offset && string.Equals(other.ObjectPath, ObjectPath, StringComparison.Ordinal);
         }
 
         public override int GetHashCode()
         {
-            return (int)ObjectType ^ DiskId ^ (PartitionNumber << 8) ^ (ObjectPath ?? string.Empty).GetHashCode();
+            return (int)ObjectType ^ DiskId ^ (PartitionNumber << 8) ^ Offset.GetHashCode() ^ (ObjectPath ?? string.Empty).GetHashCode();
         }
 
         public override string ToString()
