@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
@@ -308,9 +309,9 @@ namespace QUALERIO.Controls
             var deleteLists = SettingsClass.RecentDeleteListsFiles;
             var path = Constants.PathToSafeErasesMyDocumentsFolder;
 
-            // With no documents folder or no recent files, the method returns before clearing, so
-            // dynamic items added earlier stay in the menu.
-            if (!Directory.Exists(path) || deleteLists.Count == 0)
+            // With neither a documents folder nor recent files, the method returns before clearing,
+            // so dynamic items added earlier stay in the menu.
+            if (!Directory.Exists(path) && deleteLists.Count == 0)
                 return;
 
             //==================================================
@@ -336,14 +337,15 @@ namespace QUALERIO.Controls
 
             //==================================================
             // Load dynamic menu
-            deleteLists.AddRange(Directory.GetFiles(path, $"*{Constants.DeleteListExtention()}", SearchOption.AllDirectories));
+            if (Directory.Exists(path))
+                deleteLists.AddRange(Directory.GetFiles(path, $"*{Constants.DeleteListExtention()}", SearchOption.AllDirectories));
 
             foreach (var userDeleteListFile in deleteLists)
             {
-                // LastIndexOf returns -1 when there is no backslash, so the name then starts at
+                // LastIndexOf returns -1 when there is no separator, so the name then starts at
                 // index 0. For "C:\L\Work" followed by the extension, the start index is 5 and the
                 // name is "Work".
-                var indexLastbackslash = userDeleteListFile.LastIndexOf(@"\", StringComparison.Ordinal) + 1;
+                var indexLastbackslash = userDeleteListFile.LastIndexOf(Path.DirectorySeparatorChar) + 1;
                 // The name ends just before the extension, so each file must end with it. A
                 // shorter name makes the length negative and Substring throws.
                 var selectedListName = userDeleteListFile.Substring(indexLastbackslash, userDeleteListFile.Length - indexLastbackslash - Constants.DeleteListExtention().Length);
@@ -355,7 +357,8 @@ namespace QUALERIO.Controls
                     Tag = userDeleteListFile
                 };
 
-                if (contextMenuDeleteLists.Items.Contains(toolStripItem))
+                // A file that is both recent and in the documents folder is listed once.
+                if (contextMenuDeleteLists.Items.Cast<ToolStripItem>().Any(item => userDeleteListFile.Equals(item.Tag)))
                     continue;
 
                 toolStripItem.Click += customDeleteList_Click;

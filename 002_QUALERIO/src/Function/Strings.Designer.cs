@@ -268,6 +268,15 @@ namespace QUALERIO.Function {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Delete list.
+        /// </summary>
+        internal static string DeleteListFileType {
+            get {
+                return ResourceManager.GetString("DeleteListFileType", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to The cached thumbnails of pictures..
         /// </summary>
         internal static string DeletePicturePreviewCacheTask_Description {
