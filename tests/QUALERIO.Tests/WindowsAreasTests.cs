@@ -12,11 +12,19 @@ using EngineController = QUALERIO.Function.Engine.Controller;
 
 namespace QUALERIO.Tests
 {
-    public class WindowsAreasTests
+    public class WindowsAreasTests : IDisposable
     {
-        private static string Make(string baseFolder, string relativePath, string content = "trace")
+        private readonly System.Collections.Generic.List<string> _made = new System.Collections.Generic.List<string>();
+
+        public void Dispose()
+        {
+            foreach (string file in _made.Where(File.Exists)) File.Delete(file);
+        }
+
+        private string Make(string baseFolder, string relativePath, string content = "trace")
         {
             string path = Path.Combine(baseFolder, relativePath);
+            _made.Add(path);
             Directory.CreateDirectory(Path.GetDirectoryName(path));
             File.WriteAllText(path, content);
             return path;
