@@ -248,11 +248,11 @@ namespace QUALERIO.Controls
 			        lblStatusText.Text = Strings.SafeEraseSinceLastAnalysis;
 			        lblHint.Text = Strings.PleaseDoStartAnalyse;
 			    }
-			    else if (newAnalyzerState != Analyser.AnalyserState.NotRunning)
+			    else if (newAnalyzerState == Analyser.AnalyserState.NotRunning)
 			    {
 			        lblHint.Text = Strings.AnalysisDescription;
 			    }
-			    else if (newAnalyzerState != Analyser.AnalyserState.CompleteSuccessful)
+			    else if (newAnalyzerState == Analyser.AnalyserState.CompleteSuccessful)
 			    {
 			        lblHint.Text = Strings.AnalyseHaveNoFoundFiles;
 			    }

@@ -148,9 +148,14 @@ namespace QUALERIO.Function
         /// <summary>Writes the queue into a list file.</summary>
         internal static void Write(string fileName)
         {
+            Write(fileName, FromQueue());
+        }
+
+        internal static void Write(string fileName, DeleteList list)
+        {
             Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(fileName)));
             using (var writer = XmlWriter.Create(fileName, new XmlWriterSettings { Indent = true }))
-                new XmlSerializer(typeof(DeleteList)).Serialize(writer, FromQueue());
+                new XmlSerializer(typeof(DeleteList)).Serialize(writer, list);
         }
 
         /// <summary>The list in the file; null when it is missing or not a delete list.</summary>
@@ -188,8 +193,14 @@ namespace QUALERIO.Function
         /// <summary>A built-in list: the given tasks that have something to erase here.</summary>
         private static DeleteList BuiltIn(IEnumerable<BaseTask> tasks)
         {
+            return ListOf(tasks.Where(t => t.Enabled && t.InstalledProgramMajorVersionIsSupported && t.CanBeSecurelyDeleted.CheckResult));
+        }
+
+        /// <summary>A list naming the tasks, without objects.</summary>
+        internal static DeleteList ListOf(IEnumerable<BaseTask> tasks)
+        {
             var list = new DeleteList();
-            foreach (BaseTask task in tasks.Where(t => t.Enabled && t.InstalledProgramMajorVersionIsSupported && t.CanBeSecurelyDeleted.CheckResult))
+            foreach (BaseTask task in tasks)
             {
                 var browserData = task as BrowserDataTask;
                 list.Tasks.Add(new DeleteList.Entry { Type = task.GetType().Name, Program = task.ProgramName, Kind = browserData == null ? null : browserData.Kind.ToString() });

@@ -583,6 +583,15 @@ namespace QUALERIO.Function {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to No traces found.
+        /// </summary>
+        internal static string NoTracesFound {
+            get {
+                return ResourceManager.GetString("NoTracesFound", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Not available on this device..
         /// </summary>
         internal static string NotAvailableOnThisDevice {
@@ -705,6 +714,15 @@ namespace QUALERIO.Function {
         internal static string TotalEraseTask_Name {
             get {
                 return ResourceManager.GetString("TotalEraseTask_Name", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to {0} traces found ({1}).
+        /// </summary>
+        internal static string TracesFound {
+            get {
+                return ResourceManager.GetString("TracesFound", resourceCulture);
             }
         }
         
