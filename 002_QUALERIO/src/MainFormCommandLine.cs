@@ -116,12 +116,23 @@ namespace QUALERIO
                 return;
             }
 
+            this.StartAfterRegistration();
+        }
+
+        /// <summary>What follows a passed registration check: the window, and the run of a preset method.</summary>
+        private void StartAfterRegistration()
+        {
             this.ShowForm();
 
             QUALERIO.Function.LogClass.WriteToLog("add ExecuteActionUserControl_CloseRequested");
             // Detached again in FormClosing before shutdown.
             this.executeActionUserControl.ExecutionFinished += this.ExecuteActionUserControl_CloseRequested;
 
+            // A preset method starts the run, once the registration check has passed.
+            if (Constants.QuickMethod != null)
+            {
+                this.executeActionUserControl.SetMethodAndStartProgress();
+            }
         }
 
         private void CheckForUpdate()
@@ -202,13 +213,6 @@ namespace QUALERIO
             Controller.EngineProgressMessage += Controller_EngineProgressMessage;
             Controller.EngineFinished += Controller_EngineFinished;
             SetTrayIconDefaultText();
-
-            // A preset method starts running as soon as the form loads.
-            if (Constants.QuickMethod != null)
-            {
-                this.executeActionUserControl.SetMethodAndStartProgress();
-            }
-
         }
 
         private void Controller_EngineProgressMessage(object sender, QUALERIO.Function.Engine.Controller.EngineProgressEventArgs e)

@@ -144,20 +144,46 @@ namespace QUALERIO.Function
                 _disks = null;
             }
 
+            private string[] _handOver;
+
+            /// <summary>Where the file manager's extension leaves its hand-over.</summary>
+            internal static string HandOverFile
+            {
+                get { return System.IO.Path.Combine(System.IO.Path.GetTempPath(), "QUALERIO.HandOver"); }
+            }
+
+            /// <summary>
+            /// The hand-over: the command, the move target, then the objects, a line each. It is read
+            /// once and removed, so a later start does not take it again.
+            /// </summary>
+            private string[] HandOver
+            {
+                get
+                {
+                    if (_handOver == null)
+                    {
+                        _handOver = System.IO.File.Exists(HandOverFile) ? System.IO.File.ReadAllLines(HandOverFile) : new string[0];
+                        if (_handOver.Length > 0) System.IO.File.Delete(HandOverFile);
+                    }
+                    return _handOver;
+                }
+            }
+
             /// <summary>What the file manager handed over: 0 nothing, 1 files and folders, 2 recycle bin, 3 disk, 4 free space, 5 secure move.</summary>
             public int GetSharedMemoryCommand()
             {
-                return 0;
+                int command;
+                return HandOver.Length > 0 && int.TryParse(HandOver[0], out command) ? command : 0;
             }
 
             public IEnumerable<string> GetSharedMemoryFileList()
             {
-                return new string[0];
+                return HandOver.Skip(2).Where(line => line.Length > 0).ToList();
             }
 
             public string GetMoveTarget()
             {
-                return string.Empty;
+                return HandOver.Length > 1 ? HandOver[1] : string.Empty;
             }
         }
     }

@@ -1,14 +1,46 @@
 namespace QUALERIO.Function
 {
+    using System;
     using System.Drawing;
     using System.Windows.Forms;
     using QUALERIO.Services;
 
     public static class ProgramInitAndShutdown
     {
-        /// <summary>Reads the command line; false ends the start quietly.</summary>
+        /// <summary>The switches InitProgram knows, as the message about an unknown one lists them.</summary>
+        internal const string Switches = "/silent /method:<name> /analyse /handover /?";
+
+        /// <summary>
+        /// Reads the command line: /silent runs the handed-over work in the small window,
+        /// /method:&lt;name&gt; chooses the method and starts at once, /analyse starts the analysis,
+        /// /handover takes the work the file manager handed over. An unknown switch, or /?, is
+        /// answered with the list of switches and ends the start (false).
+        /// </summary>
         public static bool InitProgram(string[] args)
         {
+            bool silent = false, analyse = false, handOver = false;
+            NativeMethods.ESafeEraseMethode? method = null;
+            foreach (string arg in args)
+            {
+                string name = arg.ToLowerInvariant();
+                NativeMethods.ESafeEraseMethode parsed;
+                if (name == "/silent") silent = true;
+                else if (name == "/analyse") analyse = true;
+                else if (name == "/handover") handOver = true;
+                else if (name.StartsWith("/method:", StringComparison.Ordinal) && Enum.TryParse(arg.Substring(8), true, out parsed) && Enum.IsDefined(typeof(NativeMethods.ESafeEraseMethode), parsed)) method = parsed;
+                else
+                {
+                    MessageBox.Show(string.Format(Strings.UnknownSwitch, arg, Switches), Constants.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    return false;
+                }
+            }
+            Constants.CommandLineArgs.StartInSilentMode = silent;
+            Constants.CommandLineArgs.DoAnalyseOnStart = analyse;
+            Constants.QuickMethod = method;
+
+            // The program was started for the file manager's hand-over: its work is queued.
+            if (handOver && NativeMethods.EAL.Instance.GetSharedMemoryCommand() != 0)
+                TasksToExecute.Add(SharedMemory.ReadFromSharedMemory());
             return true;
         }
 

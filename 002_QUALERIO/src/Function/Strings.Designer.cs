@@ -601,6 +601,15 @@ namespace QUALERIO.Function {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Not erased: it was not copied to the target..
+        /// </summary>
+        internal static string NotCopied {
+            get {
+                return ResourceManager.GetString("NotCopied", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to {0} cannot be deleted: the system or the program needs it..
         /// </summary>
         internal static string ObjectCannotBeDeleted {
@@ -723,6 +732,15 @@ namespace QUALERIO.Function {
         internal static string TracesFound {
             get {
                 return ResourceManager.GetString("TracesFound", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Unknown switch: {0} The program knows these switches: {1}.
+        /// </summary>
+        internal static string UnknownSwitch {
+            get {
+                return ResourceManager.GetString("UnknownSwitch", resourceCulture);
             }
         }
         

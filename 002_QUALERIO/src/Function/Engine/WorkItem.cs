@@ -45,6 +45,16 @@ namespace QUALERIO.Function.Engine
             return _step(method, simulate, blockWritten, stopRequested);
         }
 
+        /// <summary>This step, run only while the condition holds; else it fails with the message.</summary>
+        internal WorkItem OnlyIf(Func<bool> condition, string message)
+        {
+            return new WorkItem(DisplayName, Size, _overwrites, IsSubObject, (method, simulate, blockWritten, stop) =>
+            {
+                if (!condition()) throw new InvalidOperationException(message);
+                return _step(method, simulate, blockWritten, stop);
+            });
+        }
+
         /// <summary>The steps of a task, in order.</summary>
         internal static List<WorkItem> Collect(BaseTask task)
         {

@@ -40,6 +40,23 @@ namespace QUALERIO.Function.Task
             }
         }
 
+        /// <summary>A hand-over names drives by their mount point or name.</summary>
+        public override void AddObjectNamesToSelectedObjects(IEnumerable<string> objectNames)
+        {
+            AddDrivesByName(this, objectNames, false);
+        }
+
+        internal static void AddDrivesByName(BaseTask task, IEnumerable<string> objectNames, bool partitionsOnly)
+        {
+            List<XmlFileSystemObject> drives = NativeMethods.GetDrivesAndRegions(partitionsOnly, true, false, false).ToList();
+            foreach (string name in objectNames)
+            {
+                XmlFileSystemObject drive = drives.FirstOrDefault(d => (!partitionsOnly || d.ObjectType == XmlFileSystemObjectType.Partition) &&
+                    (string.Equals(d.ObjectName, name, StringComparison.OrdinalIgnoreCase) || string.Equals(d.MountPoint, Path.GetFullPath(name).TrimEnd(Path.DirectorySeparatorChar), StringComparison.Ordinal)));
+                if (drive != null) task.UserSelectedFileSystemObjects.Add(drive);
+            }
+        }
+
         internal override void CollectWork(List<WorkItem> items)
         {
             foreach (XmlFileSystemObject target in PredefinedAndUserTargetObjects)
@@ -92,6 +109,12 @@ namespace QUALERIO.Function.Task
         public override string ReasonForNotAvailible
         {
             get { return Enabled ? string.Empty : Strings.NoDiskFound; }
+        }
+
+        /// <summary>A hand-over names partitions by their mount point or name.</summary>
+        public override void AddObjectNamesToSelectedObjects(IEnumerable<string> objectNames)
+        {
+            DiskEraseTask.AddDrivesByName(this, objectNames, true);
         }
 
         /// <summary>A partition's length less what the files of its file system use.</summary>

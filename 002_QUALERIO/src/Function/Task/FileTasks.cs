@@ -2,6 +2,7 @@ namespace QUALERIO.Function.Task
 {
     using System.Collections.Generic;
     using System.IO;
+    using System.Linq;
     using QUALERIO.Function.Xml;
 
     /// <summary>Erases the files and folders the user selected.</summary>
@@ -51,6 +52,39 @@ namespace QUALERIO.Function.Task
         }
 
         public override string TargetForFileMove { get; set; }
+
+        /// <summary>Each object is copied first; an object that was not copied is not erased.</summary>
+        internal override void CollectWork(List<Engine.WorkItem> items)
+        {
+            foreach (XmlFileSystemObject target in PredefinedAndUserTargetObjects)
+            {
+                bool copied = false;
+                string destination = Path.Combine(TargetForFileMove, Path.GetFileName(target.ObjectPath.TrimEnd(Path.DirectorySeparatorChar)));
+                items.Add(new Engine.WorkItem(destination, target.Size, false, false, (method, simulate, blockWritten, stop) =>
+                {
+                    if (!simulate) Copy(target, destination);
+                    return copied = true;
+                }));
+                var erase = new List<Engine.WorkItem>();
+                Engine.WorkItem.AddEraseSteps(target, erase);
+                items.AddRange(erase.Select(step => step.OnlyIf(() => copied, Strings.NotCopied)));
+            }
+        }
+
+        private static void Copy(XmlFileSystemObject source, string destination)
+        {
+            if (source.ObjectType == XmlFileSystemObjectType.File)
+            {
+                File.Copy(source.ObjectPath, destination, false);
+                return;
+            }
+            var folder = new DirectoryInfo(source.ObjectPath);
+            foreach (DirectoryInfo subFolder in folder.GetDirectories("*", SearchOption.AllDirectories))
+                Directory.CreateDirectory(Path.Combine(destination, subFolder.FullName.Substring(folder.FullName.Length + 1)));
+            Directory.CreateDirectory(destination);
+            foreach (FileInfo file in DirectoryHelper.GetFiles(folder))
+                file.CopyTo(Path.Combine(destination, file.FullName.Substring(folder.FullName.Length + 1)), false);
+        }
     }
 
     /// <summary>Erases report files from the Reports page; it is not queued.</summary>
