@@ -59,7 +59,6 @@ namespace QUALERIO
             NavigationBase.NavigationActionStopped += Action_ActionStopped;
             MessageChannel.QuestionEvent += QuestionEvent_Occurred;
             MessageChannel.PathNessaryEvent += PathNessaryEvent_Occurred;
-            FormClosing += MainForm_FormClosing;
             Controller.ActionChanged += Action_ActionChanged;
             ShowStartMenu.Instance.NavigationControl = start1;
             Controller.ActionOnChanged(ShowStartMenu.Instance);
@@ -261,6 +260,9 @@ namespace QUALERIO
             SettingsClassGUI.MainFormSize = (WindowState == FormWindowState.Normal) ? Size : RestoreBounds.Size;
             SettingsClassGUI.MainFormMaximized = (WindowState == FormWindowState.Maximized);
 
+            // Mono's Application.Exit raises FormClosing again and has no guard against being
+            // called from it, so the handler is taken off before.
+            FormClosing -= MainForm_FormClosing;
             Application.Exit();
         }
 

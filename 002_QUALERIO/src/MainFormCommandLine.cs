@@ -193,6 +193,8 @@ namespace QUALERIO
                 LogClass.WriteToLog("executeActionUserControl.ExecutionFinished -= ExecuteActionUserControl_CloseRequested;");
                 this.executeActionUserControl.ExecutionFinished -= this.ExecuteActionUserControl_CloseRequested;
                 LogClass.WriteToLog("ProgramInitAndShutdown.DeInitProgramm");
+                // Mono's Application.Exit raises FormClosing again, with no guard against this call.
+                this.FormClosing -= this.MainFormCommandLine_FormClosing;
                 // When minimized or maximized, RestoreBounds gives the normal size, so that size
                 // is what gets saved rather than the current one.
                 ProgramInitAndShutdown.DeInitProgramm((WindowState == FormWindowState.Normal ? this.Size : this.RestoreBounds.Size), (this.WindowState == FormWindowState.Maximized));

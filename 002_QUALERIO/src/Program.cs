@@ -131,6 +131,7 @@ namespace QUALERIO
             try
             {
                 LogClass.WriteToLog("ProgramInitAndShutdown.InitProgram start ");
+                SplashForm.ShowSplash(true);
                 if (false == ProgramInitAndShutdown.InitProgram(args))
                 {
                     LogClass.WriteToLog("ProgramInitAndShutdown.InitProgram failed");

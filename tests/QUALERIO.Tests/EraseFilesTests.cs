@@ -31,7 +31,7 @@ namespace QUALERIO.Tests
         }
 
         /// <summary>Drops the paths on the Files &amp; folders page, goes to the Execute page and starts the run there.</summary>
-        private static ExecuteAction StartRun(ESafeEraseMethode method, bool simulate, params string[] paths)
+        internal static ExecuteAction StartRun(ESafeEraseMethode method, bool simulate, params string[] paths)
         {
             var page = (DeleteFilesFoldersControl)GuiHost.Navigate(DeleteFilesFolders.Instance);
             GuiHost.Run(() =>

@@ -39,6 +39,7 @@ namespace QUALERIO.Controls
         public ErrorForm(Exception ex)
         {
             InitializeComponent();
+            this.Load += new System.EventHandler(this.ErrorForm_Load);
             // ToString gives the exception type, message and stack trace. A null exception throws
             // here.
             this.txtErrorInfo.Text = ex.ToString();

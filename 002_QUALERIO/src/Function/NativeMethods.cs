@@ -4,10 +4,12 @@ namespace QUALERIO.Function
     using System.Collections.Generic;
     using System.Globalization;
     using System.Linq;
+    using System.Windows.Forms;
     using Microsoft.Win32;
     using QUALERIO.Function.Xml;
     using Stubs.Devices;
     using Stubs.Licence;
+    using Stubs.Update;
 
     /// <summary>
     /// The engine's services to the windows: erase methods, drives, the licence, updates, About and
@@ -33,16 +35,41 @@ namespace QUALERIO.Function
             return new RegistrationInfo { pbIsRegistered = answer.IsRegistered, pbIsTrial = answer.IsTrial, pnTrialDaysLeft = answer.TrialDaysLeft };
         }
 
-        /// <summary>Checks for a newer version; false when the update server can't be reached.</summary>
+        /// <summary>
+        /// Asks the update server for the newest version and compares it with this one. The check
+        /// at start (DoWork) speaks only of a newer version; asked by the user, it always answers.
+        /// False when the update server can't be reached.
+        /// </summary>
         public static bool CheckForUpdates(int flags)
         {
-            return false;
+            Version newest = UpdateServer.NewestVersion(SettingsClass.UpdateServerFile);
+            if (newest == null)
+                return false;
+            bool newer = newest > Constants.AssemblyVersion;
+            if (newer || (flags & (int)CheckForUpdatesType.DoWork) == 0)
+            {
+                string answer = newer
+                    ? string.Format(Strings.UpdateNewerVersion, newest, Constants.ProductName, Constants.AssemblyVersion)
+                    : string.Format(Strings.UpdateNoNewerVersion, Constants.ProductName, Constants.AssemblyVersion);
+                MessageBox.Show(answer, AdditionalResources.LiveUpdateWindowCaption, MessageBoxButtons.OK, MessageBoxIcon.Information);
+            }
+            return true;
         }
 
         /// <summary>Shows the About box; false when it can't be shown.</summary>
         public static bool ShowAbout()
         {
-            return false;
+            try
+            {
+                using (var about = new AboutBox())
+                    about.ShowDialog();
+                return true;
+            }
+            catch (Exception ex)
+            {
+                LogClass.LogException(ex);
+                return false;
+            }
         }
 
         /// <summary>

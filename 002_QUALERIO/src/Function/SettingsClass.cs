@@ -106,6 +106,13 @@ namespace QUALERIO.Function
             set { Write("DiskImagesDescription", value); }
         }
 
+        /// <summary>The file the update server's stand-in (stubs/Update) reads the newest version from.</summary>
+        public static string UpdateServerFile
+        {
+            get { return ReadString("UpdateServerFile", Path.Combine(Constants.PathToProgramData, "NewestVersion.txt")); }
+            set { Write("UpdateServerFile", value); }
+        }
+
         /// <summary>Delete lists loaded or saved lately, newest first; a new list on every read.</summary>
         public static List<string> RecentDeleteListsFiles
         {

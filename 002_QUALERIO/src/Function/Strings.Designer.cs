@@ -61,6 +61,24 @@ namespace QUALERIO.Function {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to About {0}.
+        /// </summary>
+        internal static string AboutCaption {
+            get {
+                return ResourceManager.GetString("AboutCaption", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Version {0}.
+        /// </summary>
+        internal static string AboutVersion {
+            get {
+                return ResourceManager.GetString("AboutVersion", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to (anonymized).
         /// </summary>
         internal static string Anonymized {
@@ -750,6 +768,24 @@ namespace QUALERIO.Function {
         internal static string UnpartitionedArea {
             get {
                 return ResourceManager.GetString("UnpartitionedArea", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Version {0} of {1} is available; this is version {2}..
+        /// </summary>
+        internal static string UpdateNewerVersion {
+            get {
+                return ResourceManager.GetString("UpdateNewerVersion", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to {0} {1} is the newest version..
+        /// </summary>
+        internal static string UpdateNoNewerVersion {
+            get {
+                return ResourceManager.GetString("UpdateNoNewerVersion", resourceCulture);
             }
         }
         
