@@ -130,17 +130,12 @@ namespace QUALERIO.Function
             var list = new DeleteList();
             foreach (BaseTask task in TasksToExecute.MarkedForExecution)
             {
-                var browserData = task as BrowserDataTask;
-                list.Tasks.Add(new DeleteList.Entry
-                {
-                    Type = task.GetType().Name,
-                    Program = browserData == null ? null : browserData.ProgramName,
-                    Kind = browserData == null ? null : browserData.Kind.ToString(),
-                    AlsoDeleteExternalDrives = task == TotalEraseTask.Instance && TotalEraseTask.Instance.AlsoDeleteExternalDrives,
-                    ReportPath = task.TargetPathForTotalEraseReport,
-                    MoveTarget = task.TargetForFileMove,
-                    Objects = task.UserSelectedFileSystemObjects.ToList()
-                });
+                DeleteList.Entry entry = EntryFor(task);
+                entry.AlsoDeleteExternalDrives = task == TotalEraseTask.Instance && TotalEraseTask.Instance.AlsoDeleteExternalDrives;
+                entry.ReportPath = task.TargetPathForTotalEraseReport;
+                entry.MoveTarget = task.TargetForFileMove;
+                entry.Objects = task.UserSelectedFileSystemObjects.ToList();
+                list.Tasks.Add(entry);
             }
             return list;
         }
@@ -200,12 +195,15 @@ namespace QUALERIO.Function
         internal static DeleteList ListOf(IEnumerable<BaseTask> tasks)
         {
             var list = new DeleteList();
-            foreach (BaseTask task in tasks)
-            {
-                var browserData = task as BrowserDataTask;
-                list.Tasks.Add(new DeleteList.Entry { Type = task.GetType().Name, Program = task.ProgramName, Kind = browserData == null ? null : browserData.Kind.ToString() });
-            }
+            list.Tasks.AddRange(tasks.Select(EntryFor));
             return list;
+        }
+
+        /// <summary>The entry naming the task: its class, and a browser's data by browser and kind.</summary>
+        private static DeleteList.Entry EntryFor(BaseTask task)
+        {
+            var browserData = task as BrowserDataTask;
+            return new DeleteList.Entry { Type = task.GetType().Name, Program = task.ProgramName, Kind = browserData == null ? null : browserData.Kind.ToString() };
         }
 
         /// <summary>Shows the dialog on the lists' folder; the chosen file, or null.</summary>

@@ -133,7 +133,7 @@ namespace QUALERIO.Function
                 for (int i = 0; i < tasks.Count && !_cancel; i++)
                 {
                     BaseTask task = tasks[i];
-                    string taskName = string.IsNullOrEmpty(task.ProgramName) ? task.Name : task.ProgramName + ": " + task.Name;
+                    string taskName = task.NameWithProgram;
                     Raise(() => AnalyserReportingProgress?.Invoke(null, new AnalyserProgressEventArgs
                     {
                         ProgressInPercent = i * 100 / tasks.Count,

@@ -188,7 +188,7 @@ namespace QUALERIO.Function.Engine
 
             private void ExecuteTask(BaseTask task, List<WorkItem> items, int index, int count, EngineReport report)
             {
-                string taskName = string.IsNullOrEmpty(task.ProgramName) ? task.Name : task.ProgramName + ": " + task.Name;
+                string taskName = task.NameWithProgram;
                 report.BeginTask(taskName);
                 _progress.Task = task;
                 _progress.CurrentTaskName = taskName;
@@ -229,7 +229,7 @@ namespace QUALERIO.Function.Engine
                 bool done;
                 try
                 {
-                    done = item.Execute(task, _method, _onlyAnalyze, BlockWritten, () => Cancelled && CancelImmediately);
+                    done = item.Execute(_method, _onlyAnalyze, BlockWritten, () => Cancelled && CancelImmediately);
                     if (!done) message = QUALERIO.Strings.CancelledByUser;
                 }
                 catch (Exception ex) when (ex is IOException || ex is UnauthorizedAccessException || ex is NotSupportedException || ex is InvalidOperationException)

@@ -42,10 +42,7 @@ namespace QUALERIO.Function.Engine
 
             using (var stream = new FileStream(path, FileMode.Open, FileAccess.Write, FileShare.None, BlockSize, FileOptions.WriteThrough))
             {
-                for (int pass = 0; pass < _passes.Count; pass++)
-                {
-                    if (!Overwrite(stream, 0, length, _passes[pass], pass + 1)) return false;
-                }
+                if (!OverwriteWithAllPasses(stream, 0, length)) return false;
                 // The length goes too, so the size of the old content is not left behind.
                 stream.SetLength(0);
             }
@@ -58,6 +55,16 @@ namespace QUALERIO.Function.Engine
         {
             for (int pass = 1; pass <= _passes.Count; pass++)
                 BlockWritten?.Invoke(pass, length);
+            return true;
+        }
+
+        /// <summary>Writes each pass in turn over length bytes from offset; false when stopped.</summary>
+        internal bool OverwriteWithAllPasses(Stream stream, long offset, long length)
+        {
+            for (int pass = 0; pass < _passes.Count; pass++)
+            {
+                if (!Overwrite(stream, offset, length, _passes[pass], pass + 1)) return false;
+            }
             return true;
         }
 

@@ -40,7 +40,7 @@ namespace QUALERIO.Function.Engine
             return _overwrites ? Math.Max(Size, 1) * passCount : 1;
         }
 
-        internal bool Execute(BaseTask task, TMethod method, bool simulate, Action<int, long> blockWritten, Func<bool> stopRequested)
+        internal bool Execute(TMethod method, bool simulate, Action<int, long> blockWritten, Func<bool> stopRequested)
         {
             return _step(method, simulate, blockWritten, stopRequested);
         }
@@ -92,11 +92,7 @@ namespace QUALERIO.Function.Engine
                 var eraser = new FileEraser(method.Passes) { BlockWritten = blockWritten, StopRequested = stop };
                 if (simulate) return eraser.Count(length);
                 using (Stream disk = Stubs.Devices.DeviceLayer.OpenDisk(device))
-                {
-                    for (int pass = 0; pass < method.Passes.Count; pass++)
-                        if (!eraser.Overwrite(disk, offset, length, method.Passes[pass], pass + 1)) return false;
-                }
-                return true;
+                    return eraser.OverwriteWithAllPasses(disk, offset, length);
             });
         }
 
@@ -114,11 +110,7 @@ namespace QUALERIO.Function.Engine
                 try
                 {
                     using (var stream = new FileStream(wipeFile.FullName, FileMode.CreateNew, FileAccess.Write, FileShare.None, 64 * 1024, FileOptions.WriteThrough))
-                    {
-                        for (int pass = 0; pass < method.Passes.Count; pass++)
-                            if (!eraser.Overwrite(stream, 0, freeSpace, method.Passes[pass], pass + 1)) return false;
-                    }
-                    return true;
+                        return eraser.OverwriteWithAllPasses(stream, 0, freeSpace);
                 }
                 finally
                 {

@@ -33,6 +33,12 @@ namespace QUALERIO.Function.Task
             get { return Strings.ResourceManager.GetString(GetType().Name + "_Name", Strings.Culture); }
         }
 
+        /// <summary>The name, after the program's where the task erases a program's data, e.g. "FileZilla: ...".</summary>
+        internal string NameWithProgram
+        {
+            get { return string.IsNullOrEmpty(ProgramName) ? Name : ProgramName + ": " + Name; }
+        }
+
         public virtual string Description
         {
             get { return Strings.ResourceManager.GetString(GetType().Name + "_Description", Strings.Culture); }

@@ -201,7 +201,7 @@ namespace QUALERIO.Function.Task
                     bool done = false;
                     try
                     {
-                        return done = erase.Execute(this, method, simulate, blockWritten, stop);
+                        return done = erase.Execute(method, simulate, blockWritten, stop);
                     }
                     finally
                     {

@@ -21,10 +21,6 @@ namespace QUALERIO.Function.Xml
     /// </summary>
     public class XmlReportLite
     {
-        internal const string MetaDataStatusVariable = "$Status";
-        internal const string MetaDataAnalyseVariable = "$IsAnalyse";
-        internal const string MetaDataTasksVariable = "$Tasks";
-
         public string FileName { get; private set; }
 
         public bool IsAnalyse { get; private set; }
@@ -64,23 +60,23 @@ namespace QUALERIO.Function.Xml
                 {
                     string value = GetMetaDataValue(reader.ReadLine());
                     if (value == null) continue;
-                    if (value.StartsWith(MetaDataStatusVariable, StringComparison.Ordinal))
+                    if (value.StartsWith(EllaTro.Program.MetaDataStatusVariable, StringComparison.Ordinal))
                     {
                         XmlReportStatus status;
-                        string text = value.Substring(MetaDataStatusVariable.Length);
+                        string text = value.Substring(EllaTro.Program.MetaDataStatusVariable.Length);
                         if (Enum.TryParse(text, out status) && Enum.IsDefined(typeof(XmlReportStatus), status))
                             report.ReportStatus = status;
                         isReport = true;
                     }
-                    else if (value.StartsWith(MetaDataAnalyseVariable, StringComparison.Ordinal))
+                    else if (value.StartsWith(EllaTro.Program.MetaDataAnalyseVariable, StringComparison.Ordinal))
                     {
                         bool isAnalyse;
-                        bool.TryParse(value.Substring(MetaDataAnalyseVariable.Length), out isAnalyse);
+                        bool.TryParse(value.Substring(EllaTro.Program.MetaDataAnalyseVariable.Length), out isAnalyse);
                         report.IsAnalyse = isAnalyse;
                     }
-                    else if (value.StartsWith(MetaDataTasksVariable, StringComparison.Ordinal))
+                    else if (value.StartsWith(EllaTro.Program.MetaDataTasksVariable, StringComparison.Ordinal))
                     {
-                        string tasks = value.Substring(MetaDataTasksVariable.Length);
+                        string tasks = value.Substring(EllaTro.Program.MetaDataTasksVariable.Length);
                         report.XmlReportTasks = tasks.Length == 0 ? new string[0] : tasks.Split(',');
                     }
                 }
@@ -101,9 +97,9 @@ namespace QUALERIO.Function.Xml
         internal static string GetMetaData(XmlReportStatus status, bool isAnalyse, IEnumerable<string> taskNames)
         {
             var sb = new StringBuilder();
-            sb.AppendLine("<!-- " + MetaDataStatusVariable + status + " -->");
-            sb.AppendLine("<!-- " + MetaDataAnalyseVariable + (isAnalyse ? "true" : "false") + " -->");
-            sb.AppendLine("<!-- " + MetaDataTasksVariable + string.Join(",", taskNames) + "-->");
+            sb.AppendLine("<!-- " + EllaTro.Program.MetaDataStatusVariable + status + " -->");
+            sb.AppendLine("<!-- " + EllaTro.Program.MetaDataAnalyseVariable + (isAnalyse ? "true" : "false") + " -->");
+            sb.AppendLine("<!-- " + EllaTro.Program.MetaDataTasksVariable + string.Join(",", taskNames) + "-->");
             return sb.ToString();
         }
     }
