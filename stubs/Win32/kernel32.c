@@ -17,10 +17,3 @@ int SetProcessWorkingSetSize(void *hProcess, int dwMin, int dwMax)
     (void)hProcess; (void)dwMin; (void)dwMax;
     return 1;
 }
-
-/* WAIT_OBJECT_0: the object counts as signalled at once. */
-uint32_t WaitForSingleObject(void *hHandle, uint32_t dwMilliseconds)
-{
-    (void)hHandle; (void)dwMilliseconds;
-    return 0;
-}

@@ -12,14 +12,6 @@
 /* SHFILEINFO: hIcon, iIcon, dwAttributes, then szDisplayName[260], szTypeName[80]. */
 #define NAMES_OFFSET (sizeof(void *) + 8)
 
-/* There are no Windows programs to start (the GUI asks for one "runas",
-   elevated): report failure and fill in nothing, as when the user declines. */
-int ShellExecuteEx(void *lpExecInfo)
-{
-    (void)lpExecInfo;
-    return 0;
-}
-
 /* Copies the type name Windows shows for a file it has no program for:
    the extension upper-cased + " File", or "File" without one. */
 static void type_name(const char *path, char *out, size_t size)

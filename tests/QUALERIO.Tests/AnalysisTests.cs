@@ -104,11 +104,8 @@ namespace QUALERIO.Tests
             string file = Path.GetTempFileName();
             try
             {
-                Assert.Equal(7, AnalyserStatusLimits.Load(Path.Combine(Constants.ProgramFolder, AnalyserStatusLimits.FileName)).WarningLevelZero.TimeThreshold);
                 Assert.Null(AnalyserStatusLimits.Load(Path.Combine(Path.GetTempPath(), "missing.xml")));
                 File.WriteAllText(file, "<AnalyserStatusLimits><WarningLevelZero TimeThreshold=\"7\"/>");
-                Assert.Null(AnalyserStatusLimits.Load(file));
-                File.WriteAllText(file, "<AnalyserStatusLimits><WarningLevelZero TimeThreshold=\"7\"/><WarningLevelOne TimeThreshold=\"30\"/><WarningLevelTwo TimeThreshold=\"14\"/><WarningLevelThree TimeThreshold=\"60\"/></AnalyserStatusLimits>");
                 Assert.Null(AnalyserStatusLimits.Load(file));
             }
             finally

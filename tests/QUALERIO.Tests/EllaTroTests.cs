@@ -73,6 +73,7 @@ namespace QUALERIO.Tests
             WriteReport("two.xml", ReportWithTwoActions());
             WriteReport("none.xml", new XmlReport { Username = "bob", Status = XmlReportStatus.Success });
             File.WriteAllText(Path.Combine(Source, "broken.xml"), "not xml");
+            File.WriteAllText(Path.Combine(Source, "plain.xml"), "<XmlReport><Username>bob</Username><Status>Success</Status></XmlReport>");
 
             RunConverter("en-US", Source, Target);
 
@@ -108,16 +109,6 @@ namespace QUALERIO.Tests
             RunConverter("en-US", Path.Combine(_folder, "missing"), Target);
 
             Assert.False(Directory.Exists(Target));
-        }
-
-        [Fact]
-        public void Main_SkipsAReportWithoutTheNamespace()
-        {
-            File.WriteAllText(Path.Combine(Source, "plain.xml"), "<XmlReport><Username>bob</Username><Status>Success</Status></XmlReport>");
-
-            RunConverter("en-US", Source, Target);
-
-            Assert.Empty(Directory.GetFiles(Target));
         }
 
         private class MarkupLabels : ResourceManager

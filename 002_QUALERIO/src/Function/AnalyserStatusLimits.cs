@@ -24,7 +24,7 @@ namespace QUALERIO.Function
         public Limit WarningLevelTwo { get; set; }
         public Limit WarningLevelThree { get; set; }
 
-        /// <summary>Null when the file is missing, broken, lacks a level, or its levels don't rise.</summary>
+        /// <summary>Null when the file is missing, broken or lacks a level.</summary>
         internal static AnalyserStatusLimits Load()
         {
             return Load(Path.Combine(Constants.ProgramFolder, FileName));
@@ -39,11 +39,7 @@ namespace QUALERIO.Function
                     limits = (AnalyserStatusLimits)new XmlSerializer(typeof(AnalyserStatusLimits)).Deserialize(reader);
                 if (limits.WarningLevelZero == null || limits.WarningLevelOne == null || limits.WarningLevelTwo == null || limits.WarningLevelThree == null)
                     return null;
-                bool rising = limits.WarningLevelZero.TimeThreshold >= 0 &&
-                              limits.WarningLevelZero.TimeThreshold < limits.WarningLevelOne.TimeThreshold &&
-                              limits.WarningLevelOne.TimeThreshold < limits.WarningLevelTwo.TimeThreshold &&
-                              limits.WarningLevelTwo.TimeThreshold < limits.WarningLevelThree.TimeThreshold;
-                return rising ? limits : null;
+                return limits;
             }
             catch (Exception ex) when (ex is IOException || ex is InvalidOperationException || ex is XmlException || ex is UnauthorizedAccessException)
             {

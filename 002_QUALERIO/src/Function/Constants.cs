@@ -28,11 +28,6 @@ namespace QUALERIO.Function
             get { return ProductName.Replace("&", "&&"); }
         }
 
-        public static string PublisherName
-        {
-            get { return AdditionalResources.PublisherName; }
-        }
-
         /// <summary>Registry path below HKCU\Software, e.g. ALRITRA\Eraser.</summary>
         public static string PublisherRegistryPath
         {

@@ -80,7 +80,6 @@ namespace QUALERIO.Function.Engine
         /// <summary>Starts a run; reportPath, when given, is where an automatically saved report goes.</summary>
         public static void Start(Collection<BaseTask> actions, ESafeEraseMethode method, bool isAutoClean, bool onlyAnalyze, bool automaticSaveReports, string reportPath)
         {
-            if (IsBusy) throw new InvalidOperationException("The engine is already running.");
             _run = new Run(actions.ToList(), new TMethod(method), onlyAnalyze, automaticSaveReports, reportPath, SynchronizationContext.Current);
             MessageChannel.UiContext = _run.Context;
             new Thread(_run.Execute) { IsBackground = true, Name = "Engine" }.Start();
