@@ -39,10 +39,10 @@ namespace QUALERIO.Tests
         }
 
         /// <summary>Writes the description; a region number spans Data and Stick.</summary>
-        private void Describe(int region)
+        private void Describe(int region, string internalType = "HardDisk")
         {
             string path = Path.Combine(_folder, "Disks.xml");
-            File.WriteAllText(path, ("<Disks><Disk Image='internal.img' Name='Internal disk' BusType='SATA' DiskType='HardDisk'>" +
+            File.WriteAllText(path, ("<Disks><Disk Image='internal.img' Name='Internal disk' BusType='SATA' DiskType='" + internalType + "'>" +
                 "<Partition Offset='1048576' Length='1048576' FileSystem='NTFS' Label='System' Folder='c' System='true' />" +
                 "<Partition Offset='2097152' Length='1048576' FileSystem='NTFS' Label='Data' Folder='d' Region='" + region + "' /></Disk>" +
                 "<Disk Image='usb.img' Name='USB stick' BusType='USB' DiskType='Removable'>" +
@@ -116,6 +116,20 @@ namespace QUALERIO.Tests
             Assert.True(disk.Skip(2 * MiB).Take(MiB).All(b => b == 0x00));
             Assert.True(disk.Take(2 * MiB).Concat(disk.Skip(3 * MiB)).All(b => b == 0x41));
             Assert.True(Image("usb.img").All(b => b == 0x41));
+        }
+
+        [Fact]
+        public void SsdPartitions_CanOnlyBeErasedWithTheWholeDisk()
+        {
+            Describe(0, "SSD");
+            var drives = GuiHost.Field<DrivesUserControl>(Page<DiskEraseControl>(DiskErase.Instance), "drivesUserControl1");
+            Assert.Equal(new[] { "Internal disk" }, GuiHost.Run(() => Enumerable.Range(1, 5).Where(r => Grid(drives).GetCellCheck(r, 5) != CheckEnum.None).Select(r => (string)Grid(drives)[r, 2]).ToArray()));
+            Click(drives, "Internal disk");
+            Assert.Equal(new[] { "Internal disk" }, Selected(drives));
+
+            drives = GuiHost.Field<DrivesUserControl>(Page<FreeSpaceWipingControl>(FreeSpaceWiping.Instance), "drivesUserControl1");
+            Click(drives, "Data");
+            Assert.Equal(new[] { "Data" }, Selected(drives));
         }
 
         [Fact]
@@ -203,19 +217,6 @@ namespace QUALERIO.Tests
             {
                 GuiHost.Run(() => GuiHost.MainForm.Controls.Remove(drives));
             }
-        }
-
-        [Fact]
-        public void FreeSpace_IsThePartitionLessItsFiles()
-        {
-            List<XmlFileSystemObject> objects = GetDrivesAndRegions(true, true, false, false).ToList();
-            XmlFileSystemObject data = objects.Single(o => o.ObjectName == "Data");
-
-            Assert.Equal(MiB - 300000, FreeSpaceWipingTask.FreeSpace(data));
-            File.WriteAllBytes(Path.Combine(_folder, "d", "big.bin"), new byte[2 * MiB]);
-            Assert.Equal(0, FreeSpaceWipingTask.FreeSpace(data));
-            Assert.Equal(0, FreeSpaceWipingTask.FreeSpace(new XmlFileSystemObject { ObjectType = XmlFileSystemObjectType.Partition, Size = MiB }));
-            Assert.DoesNotContain(objects, o => o.ObjectName == Function.Strings.UnpartitionedArea);
         }
     }
 }

@@ -296,8 +296,8 @@ namespace QUALERIO.Controls
         }
 
         /// <summary>
-        /// True unless some unchecked partition row carries this disk id. Disabled partitions count
-        /// as not checked, so one disabled partition keeps the disk from ever being fully selected.
+        /// True unless some unchecked partition row that can be ticked carries this disk id. Disabled
+        /// partitions (on a solid-state disk, or by policy) don't keep the disk from being selected whole.
         /// </summary>
         bool AllRegionsOfDiskSelected(int diskId)
         {
@@ -306,7 +306,7 @@ namespace QUALERIO.Controls
                 if (gridDrive.Index < 1)
                     continue;
 
-                if ((int) gridDrive[DiskIdCol] != diskId || RowIsChecked(gridDrive.Index)
+                if ((int) gridDrive[DiskIdCol] != diskId || RowIsChecked(gridDrive.Index) || RowIsDisabled(gridDrive.Index)
                     || !gridDrive[ObjectTypeCol].Equals(XmlFileSystemObjectType.Partition))
                     continue;
 

@@ -98,10 +98,12 @@ namespace QUALERIO.Function
 
                 long end = 0;
                 int number = 0;
+                // Partitions on solid-state disks cannot be erased one by one: the whole disk instead.
+                string ssdComment = !forFreeSpaceWiping && diskType == XmlDiskType.SSD ? QUALERIO.Strings.SSDPartitionsCannotBeDeletedWarning : null;
                 foreach (PartitionEntry partition in disk.Partitions.OrderBy(p => p.Offset))
                 {
                     if (!hideUnpartitionedAreas && partition.Offset > end)
-                        objects.Add(UnpartitionedArea(disk.Image, i + 1, diskType, busType, end, partition.Offset - end, hideSelectionOfRegions));
+                        objects.Add(UnpartitionedArea(disk.Image, i + 1, diskType, busType, end, partition.Offset - end, hideSelectionOfRegions, ssdComment));
                     end = Math.Max(end, partition.Offset + partition.Length);
                     bool hasFileSystem = !string.IsNullOrEmpty(partition.FileSystem) && !string.IsNullOrEmpty(partition.Folder);
                     number++;
@@ -114,23 +116,23 @@ namespace QUALERIO.Function
                         DiskId = i + 1, DiskType = diskType, BusType = busType, RegionId = partition.Region,
                         IsSystemDrive = partition.System, IsActiv = partition.Boot, IsPageFileDrive = partition.PageFile,
                         IsUneraseable = partition.Uneraseable, IsOnlyDestructableOffline = partition.System || partition.PageFile,
-                        ObjectIsDisabled = hideSelectionOfRegions || (forFreeSpaceWiping && !hasFileSystem),
-                        CommentText = forFreeSpaceWiping && !hasFileSystem ? Strings.NoFileSystem : null
+                        ObjectIsDisabled = hideSelectionOfRegions || ssdComment != null || (forFreeSpaceWiping && !hasFileSystem),
+                        CommentText = forFreeSpaceWiping && !hasFileSystem ? Strings.NoFileSystem : ssdComment
                     });
                 }
                 if (!hideUnpartitionedAreas && diskSize > end)
-                    objects.Add(UnpartitionedArea(disk.Image, i + 1, diskType, busType, end, diskSize - end, hideSelectionOfRegions));
+                    objects.Add(UnpartitionedArea(disk.Image, i + 1, diskType, busType, end, diskSize - end, hideSelectionOfRegions, ssdComment));
             }
             return objects;
         }
 
-        private static XmlFileSystemObject UnpartitionedArea(string image, int diskId, XmlDiskType diskType, XmlBusType busType, long offset, long size, bool disabled)
+        private static XmlFileSystemObject UnpartitionedArea(string image, int diskId, XmlDiskType diskType, XmlBusType busType, long offset, long size, bool disabled, string comment)
         {
             return new XmlFileSystemObject
             {
                 ObjectType = XmlFileSystemObjectType.Partition, ObjectPath = image, ObjectName = Strings.UnpartitionedArea,
                 Offset = offset, Size = size, FileSystem = string.Empty, DiskId = diskId, DiskType = diskType, BusType = busType,
-                ObjectIsDisabled = disabled
+                ObjectIsDisabled = disabled || comment != null, CommentText = comment
             };
         }
 
