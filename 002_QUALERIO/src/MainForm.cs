@@ -91,7 +91,14 @@ namespace QUALERIO
                 TerminateFormSave();
             }
             else
-                InitBtnRegisterNow();
+                StartAfterRegistration();
+        }
+
+        /// <summary>What follows a passed registration check: the Register now link, and the analysis /analyse asks for.</summary>
+        private void StartAfterRegistration()
+        {
+            InitBtnRegisterNow();
+            start1.AnalyseOnStart();
         }
 
         /// <summary>

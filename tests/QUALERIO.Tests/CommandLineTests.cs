@@ -115,14 +115,16 @@ namespace QUALERIO.Tests
         {
             SettingsClass.LastAnalysisState = (int)Analyser.AnalyserState.NotRunning;
             GuiHost.Run(() => ProgramInitAndShutdown.InitProgram(new[] { "/analyse" }));
-            var panel = GuiHost.Run(() =>
+            // The panel's loading starts nothing: the licence check comes first.
+            Assert.False(GuiHost.Run(() =>
             {
-                var control = new ScanUserControl();
-                GuiHost.MainForm.Controls.Add(control);
-                return control;
-            });
+                var panel = new ScanUserControl();
+                GuiHost.MainForm.Controls.Add(panel);
+                GuiHost.MainForm.Controls.Remove(panel);
+                return NavigationBase.NavigationActionInProgress;
+            }));
+            GuiHost.Run(() => GuiHost.Call(GuiHost.MainForm, "StartAfterRegistration"));
             GuiHost.WaitFor(() => SettingsClass.LastAnalysisState != (int)Analyser.AnalyserState.NotRunning && !NavigationBase.NavigationActionInProgress, 60);
-            GuiHost.Run(() => GuiHost.MainForm.Controls.Remove(panel));
         }
 
         [Fact]

@@ -185,15 +185,17 @@ namespace QUALERIO.Controls
 				SettingsClass.LastAnalysisResultString,
 				SettingsClass.LastAnalysisAdditionalErrorMessage);
 
-			// This starts a scan right after the saved state has been shown. The password link
-			// lines below run afterwards and can show it again during the scan.
-			if (Constants.CommandLineArgs.DoAnalyseOnStart) btnDoAnalyze_Click(null, EventArgs.Empty);
-
 		    lblPWDeleteOn.Visible = SettingsClass.AnalyseForUndeletedInternetFiles;
 		    lblPWDeleteOn.Enabled = lblPWDeleteOn.Visible;
             lblPWDeleteOn.Text = SettingsClass.AnalysePasswordAndFormularFiles ? Strings.PasswordIncluded : Strings.PasswordExcluded;
 
             pctErrorImage.Image = (Image)AdditionalResources.GetBitmap(ImageResourceNames.Warning_16);
+		}
+
+		/// <summary>The analysis /analyse asks for; the main window starts it once the registration check has passed.</summary>
+		internal void AnalyseOnStart()
+		{
+			if (Constants.CommandLineArgs.DoAnalyseOnStart) btnDoAnalyze_Click(null, EventArgs.Empty);
 		}
 
 		private void SwitchToState(Analyser.AnalyserState newAnalyserState, string additionalResultMessage, string additionalErrorMessage)
@@ -591,7 +593,7 @@ namespace QUALERIO.Controls
 			// lblStatusText
 			// 
 			resources.ApplyResources(this.lblStatusText, "lblStatusText");
-			this.lblStatusText.ForeColor = System.Drawing.SystemColors.ActiveCaptionText;
+			this.lblStatusText.ForeColor = System.Drawing.SystemColors.ControlText;
 			this.lblStatusText.Name = "lblStatusText";
 			// 
 			// pctOptions

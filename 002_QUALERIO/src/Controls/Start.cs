@@ -117,6 +117,12 @@ namespace QUALERIO.Controls
                 SplitButtonDropDown.Items.Remove(resetDeleteListToolStripMenuItem);
             }
         }
+
+        internal void AnalyseOnStart()
+        {
+            scanUserControl1.AnalyseOnStart();
+        }
+
         #region Events / Registrations
         /// <summary>
         /// The handlers below attach to static events, so this control stays referenced by them for
