@@ -53,7 +53,8 @@ namespace QUALERIO.Tests
             {
                 Grid(page).ClearSelection();
                 foreach (int row in rows) Grid(page).Rows[row].Selected = true;
-                Grid(page).CurrentCell = Grid(page).Rows[rows[0]].Cells[1];
+                // The current cell is on the row clicked last, as after a Ctrl-click.
+                Grid(page).CurrentCell = Grid(page).Rows[rows[rows.Length - 1]].Cells[1];
                 foreach (int row in rows) Grid(page).Rows[row].Selected = true;
             });
         }
@@ -71,7 +72,8 @@ namespace QUALERIO.Tests
         [Fact]
         public void Reports_ListsOpensAndDeletesReports()
         {
-            string files = WriteReport("files", "Ok", false, "Files & folders", 1, "<html><body><h2>Files</h2><p>/tmp/secret.txt erased</p></body></html>");
+            // "Success": the converter's name, as converted old reports have it.
+            string files = WriteReport("files", "Success", false, "Files & folders", 1, "<html><body><h2>Files</h2><p>/tmp/secret.txt erased</p></body></html>");
             string disks = WriteReport("disks", "Error", false, "Disk erase,Total erase", 2);
             string analysis = WriteReport("analysis", "Attention", true, "", 3);
 
@@ -81,6 +83,12 @@ namespace QUALERIO.Tests
             string[] tasks = GuiHost.Run(() => Grid(page).Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells[1].Value).ToArray());
             Assert.Equal(new[] { "Files & folders", "Disk erase, Total erase", QUALERIO.Strings.Analyse }, tasks);
             Assert.True(GuiHost.Run(() => Grid(page).Rows.Cast<DataGridViewRow>().All(r => r.Cells[0].Value is System.Drawing.Image)));
+            // Every header sorts, as a click on it does; the date sorts newest first again.
+            GuiHost.Run(() =>
+            {
+                foreach (DataGridViewColumn column in Grid(page).Columns.Cast<DataGridViewColumn>().Where(c => c.Visible).Concat(new[] { Grid(page).Columns[2] }))
+                    GuiHost.Call(Grid(page), "OnColumnHeaderMouseClick", new DataGridViewCellMouseEventArgs(column.Index, -1, 1, 1, new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0)));
+            });
 
             SelectRows(page, 0);
             ClickLater(page, "cmdOpenReport");
@@ -92,6 +100,7 @@ namespace QUALERIO.Tests
             ClickLater(page, "btnDeleteReportSave");
             Assert.Contains(QUALERIO.Strings.AreYouSureQuestionCaption, GuiHost.AnswerDialog(DialogResult.Yes));
             WaitLoaded(page, 1);
+            Assert.Equal(QUALERIO.Strings.Analyse, GuiHost.Run(() => Grid(page).Rows[0].Cells[1].Value));
             Assert.False(File.Exists(files) || File.Exists(disks));
             Assert.True(File.Exists(analysis));
 
@@ -113,14 +122,14 @@ namespace QUALERIO.Tests
             WriteReport("takeups", "TakeUpsNotWritten", true, "", 3);
             WriteReport("error", "Error", false, "", 4);
             WriteReport("converted", "Success", false, "", 5);
+            WriteReport("aborted", "Aborted", false, "", 6);
             File.WriteAllText(Path.Combine(_folder, "plain.html"), "<html><body>no comments</body></html>", Encoding.Unicode);
 
             List<XmlReportLite> reports = XmlReportLite.GetAllReports().ToList();
 
-            Assert.Equal(new[] { "ok", "attention", "takeups", "error", "converted" }, reports.Select(r => Path.GetFileNameWithoutExtension(r.FileName)));
-            Assert.Equal(new[] { XmlReportStatus.Ok, XmlReportStatus.Attention, XmlReportStatus.TakeUpsNotWritten, XmlReportStatus.Error }, reports.Take(4).Select(r => r.ReportStatus).ToArray());
-            Assert.False(Enum.IsDefined(typeof(XmlReportStatus), reports[4].ReportStatus));
-            Assert.Equal(new[] { false, false, true, false, false }, reports.Select(r => r.IsAnalyse).ToArray());
+            Assert.Equal(new[] { "ok", "attention", "takeups", "error", "converted", "aborted" }, reports.Select(r => Path.GetFileNameWithoutExtension(r.FileName)));
+            Assert.Equal(new[] { XmlReportStatus.Ok, XmlReportStatus.Attention, XmlReportStatus.TakeUpsNotWritten, XmlReportStatus.Error, XmlReportStatus.Ok, XmlReportStatus.Attention }, reports.Select(r => r.ReportStatus).ToArray());
+            Assert.Equal(new[] { false, false, true, false, false, false }, reports.Select(r => r.IsAnalyse).ToArray());
             Assert.Equal(new[] { "A", "B" }, reports[0].XmlReportTasks);
             Assert.Empty(reports[3].XmlReportTasks);
         }

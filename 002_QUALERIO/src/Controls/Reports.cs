@@ -426,9 +426,12 @@ namespace QUALERIO.Controls
             if(!(bool)e.UserState)
                 return;
 
-            // The loop runs from the last index down, because removing a row shrinks SelectedRows.
-            for (int i = gridReports.SelectedRows.Count - 1; i > -1; i--)
-                gridReports.Rows.Remove(gridReports.SelectedRows[i]);
+            // The selected rows are taken first: removing a row can move the current cell and, under
+            // Mono, change the selection.
+            var selectedRows = new DataGridViewRow[gridReports.SelectedRows.Count];
+            gridReports.SelectedRows.CopyTo(selectedRows, 0);
+            foreach (DataGridViewRow row in selectedRows)
+                gridReports.Rows.Remove(row);
         }
 
         private void bgWorkerDeleteReports_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)

@@ -46,14 +46,17 @@ namespace QUALERIO.Function.Reports
         /// <summary>Ok, Attention (errors or cancelled), TakeUpsNotWritten (entries left out) or Error.</summary>
         internal Xml.XmlReportStatus Status
         {
-            get
+            get { return _truncated && _report.Status == ReportStatus.Success ? Xml.XmlReportStatus.TakeUpsNotWritten : GuiStatus(_report.Status); }
+        }
+
+        /// <summary>The converter's status as the GUI names it: Success Ok, Error Error, the rest Attention.</summary>
+        internal static Xml.XmlReportStatus GuiStatus(ReportStatus status)
+        {
+            switch (status)
             {
-                switch (_report.Status)
-                {
-                    case ReportStatus.Error: return Xml.XmlReportStatus.Error;
-                    case ReportStatus.Success: return _truncated ? Xml.XmlReportStatus.TakeUpsNotWritten : Xml.XmlReportStatus.Ok;
-                    default: return Xml.XmlReportStatus.Attention;
-                }
+                case ReportStatus.Error: return Xml.XmlReportStatus.Error;
+                case ReportStatus.Success: return Xml.XmlReportStatus.Ok;
+                default: return Xml.XmlReportStatus.Attention;
             }
         }
 

@@ -63,9 +63,13 @@ namespace QUALERIO.Function.Xml
                     if (value.StartsWith(EllaTro.Program.MetaDataStatusVariable, StringComparison.Ordinal))
                     {
                         XmlReportStatus status;
+                        QUALERIO.Xml.XmlReportStatus converterStatus;
                         string text = value.Substring(EllaTro.Program.MetaDataStatusVariable.Length);
                         if (Enum.TryParse(text, out status) && Enum.IsDefined(typeof(XmlReportStatus), status))
                             report.ReportStatus = status;
+                        // Pages of converted old reports carry the converter's names.
+                        else if (Enum.TryParse(text, out converterStatus) && Enum.IsDefined(typeof(QUALERIO.Xml.XmlReportStatus), converterStatus))
+                            report.ReportStatus = Reports.EngineReport.GuiStatus(converterStatus);
                         isReport = true;
                     }
                     else if (value.StartsWith(EllaTro.Program.MetaDataAnalyseVariable, StringComparison.Ordinal))
