@@ -456,12 +456,16 @@ namespace QUALERIO
         {
             notifyIcon.Visible = false;
 
+            // Under Mono, Show raises SizeChanged while the window is still minimized, and the
+            // handler would hide it into the tray again.
+            SizeChanged -= MainForm_SizeChanged;
             Show();
 
             if (WindowState == FormWindowState.Minimized)
             {
                 WindowState = FormWindowState.Normal;
             }
+            SizeChanged += MainForm_SizeChanged;
             Activate();
         }
 

@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -77,6 +78,34 @@ namespace QUALERIO.Tests
                 GuiHost.Field<Button>(GuiHost.Field<ExecuteActionProgress>(execute, "_myControl"), "cmdStop").PerformClick();
             });
             Assert.Same(ShowStartMenu.Instance, NavigationHistory.CurrentAction);
+        }
+
+        [Fact]
+        public void TrayShow_BringsTheMinimisedWindowBack()
+        {
+            // Minimising to the tray needs a window manager that iconifies; none runs on the bare display.
+            Process windowManager = Process.Start(new ProcessStartInfo("icewm") { UseShellExecute = false, RedirectStandardError = true });
+            MainForm form = GuiHost.MainForm;
+            var tray = GuiHost.Field<NotifyIcon>(form, "notifyIcon");
+            SettingsClassGUI.MinimizedToTray = true;
+            try
+            {
+                Thread.Sleep(2000);
+                foreach (Action show in new Action[] { () => tray.ContextMenuStrip.Items["ShowGUIToolstripMenuItem"].PerformClick(), () => GuiHost.Call(form, "notifyIcon_MouseDoubleClick", null, null) })
+                {
+                    GuiHost.Run(() => form.WindowState = FormWindowState.Minimized);
+                    GuiHost.WaitFor(() => !form.Visible && tray.Visible);
+                    GuiHost.Run(show);
+                    GuiHost.WaitFor(() => form.Visible && form.WindowState == FormWindowState.Normal && !tray.Visible);
+                }
+            }
+            finally
+            {
+                SettingsClassGUI.MinimizedToTray = false;
+                windowManager.Kill();
+                windowManager.WaitForExit();
+                GuiHost.Run(() => form.Show());
+            }
         }
 
         [Fact]
