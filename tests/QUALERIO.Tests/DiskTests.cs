@@ -123,7 +123,10 @@ namespace QUALERIO.Tests
         {
             Describe(0, "SSD");
             var drives = GuiHost.Field<DrivesUserControl>(Page<DiskEraseControl>(DiskErase.Instance), "drivesUserControl1");
-            Assert.Equal(new[] { "Internal disk" }, GuiHost.Run(() => Enumerable.Range(1, 5).Where(r => Grid(drives).GetCellCheck(r, 5) != CheckEnum.None).Select(r => (string)Grid(drives)[r, 2]).ToArray()));
+            // Only the disk can be ticked; each part of it says why not (the system partition says it is one).
+            string ssd = QUALERIO.Strings.SSDPartitionsCannotBeDeletedWarning;
+            Assert.Equal(new[] { "Internal disk", ssd, QUALERIO.Strings.SystemRegion, ssd, ssd },
+                GuiHost.Run(() => Enumerable.Range(1, 5).Select(r => (string)Grid(drives)[r, Grid(drives).GetCellCheck(r, 5) == CheckEnum.None ? 6 : 2]).ToArray()));
             Click(drives, "Internal disk");
             Assert.Equal(new[] { "Internal disk" }, Selected(drives));
 

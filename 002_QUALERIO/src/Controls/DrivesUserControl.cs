@@ -365,7 +365,8 @@ namespace QUALERIO.Controls
 
             foreach (var systemObject in driveDataRows)
             {
-                if (systemObject.DiskType == XmlDiskType.SSD)
+                // An SSD partition's reason for being disabled (from GetDrivesAndRegions) is kept.
+                if (systemObject.DiskType == XmlDiskType.SSD && systemObject.CommentText == null)
                 {
                     systemObject.CommentText = Strings.SolidEraseSupported;
                 }
