@@ -198,26 +198,28 @@ namespace QUALERIO.Controls
         delegate void ActionStoppedCallback(object sender, EventArgs e);
         void NavigationBase_NavigationActionStopped(object sender, EventArgs e)
         {
-            // Links are re-enabled when a navigation action stops.
-            EnableButtons(true);
             if (this.InvokeRequired)
             {
                 ActionStoppedCallback d = new ActionStoppedCallback(NavigationBase_NavigationActionStopped);
                 this.Invoke(d, new object[] { sender, e });
+                return;
             }
+            // Links are re-enabled when a navigation action stops.
+            EnableButtons(true);
         }
 
         delegate void ActionStartedCallback(object sender, EventArgs e);
         void NavigationBase_NavigationActionStarted(object sender, EventArgs e)
         {
-            // Links are disabled while a navigation action runs, so no second action can be
-            // started from the start screen.
-            EnableButtons(false);
             if (this.InvokeRequired)
             {
                 ActionStartedCallback d = new ActionStartedCallback(NavigationBase_NavigationActionStarted);
                 this.Invoke(d, new object[] { sender, e });
+                return;
             }
+            // Links are disabled while a navigation action runs, so no second action can be
+            // started from the start screen.
+            EnableButtons(false);
         }
 
         /// <summary>
@@ -279,40 +281,53 @@ namespace QUALERIO.Controls
             this.lblDeleteFilesFoldersInfo.Text = DeleteFilesFolders.Instance.NavigationControl.StatusString;
 
             // A new Font is built on every refresh, keeping the family and size and switching only
-            // the style.
+            // the style. The font it replaces is disposed, unless the label kept it or shares it
+            // with its parent, as before its first refresh.
+            Font oldFont = this.lblDeleteFilesFoldersInfo.Font;
             this.lblDeleteFilesFoldersInfo.Font = DeleteFilesFolders.Instance.NavigationControl.StatusStringIsBold ?
-                new Font(this.lblDeleteTempInternetFilesInfo.Font.Name, this.lblDeleteTempInternetFilesInfo.Font.Size, FontStyle.Bold) :
-                new Font(this.lblDeleteTempInternetFilesInfo.Font.Name, this.lblDeleteTempInternetFilesInfo.Font.Size, FontStyle.Regular);
+                new Font(this.lblDeleteFilesFoldersInfo.Font.Name, this.lblDeleteFilesFoldersInfo.Font.Size, FontStyle.Bold) :
+                new Font(this.lblDeleteFilesFoldersInfo.Font.Name, this.lblDeleteFilesFoldersInfo.Font.Size, FontStyle.Regular);
+            if (oldFont != this.lblDeleteFilesFoldersInfo.Font && oldFont != this.lblDeleteFilesFoldersInfo.Parent.Font) oldFont.Dispose();
                 
             this.lblFreeSpaceWipingInfo.Text = FreeSpaceWiping.Instance.NavigationControl.StatusString;
 
+            oldFont = this.lblFreeSpaceWipingInfo.Font;
             this.lblFreeSpaceWipingInfo.Font = FreeSpaceWiping.Instance.NavigationControl.StatusStringIsBold ?
                 new Font(this.lblFreeSpaceWipingInfo.Font.Name, this.lblFreeSpaceWipingInfo.Font.Size, FontStyle.Bold) :
                 new Font(this.lblFreeSpaceWipingInfo.Font.Name, this.lblFreeSpaceWipingInfo.Font.Size, FontStyle.Regular);
+            if (oldFont != this.lblFreeSpaceWipingInfo.Font && oldFont != this.lblFreeSpaceWipingInfo.Parent.Font) oldFont.Dispose();
 
             this.lblDeleteTempFilesInfo.Text = DeleteWindowsAndAppFiles.Instance.NavigationControl.StatusString;
 
+            oldFont = this.lblDeleteTempFilesInfo.Font;
             this.lblDeleteTempFilesInfo.Font = DeleteWindowsAndAppFiles.Instance.NavigationControl.StatusStringIsBold ?
                 new Font(this.lblDeleteTempFilesInfo.Font.Name, this.lblDeleteTempFilesInfo.Font.Size, FontStyle.Bold) :
                 new Font(this.lblDeleteTempFilesInfo.Font.Name, this.lblDeleteTempFilesInfo.Font.Size, FontStyle.Regular);
+            if (oldFont != this.lblDeleteTempFilesInfo.Font && oldFont != this.lblDeleteTempFilesInfo.Parent.Font) oldFont.Dispose();
             this.lblDeleteTempInternetFilesInfo.Text = DeleteInternetFiles.Instance.NavigationControl.StatusString;
 
+            oldFont = this.lblDeleteTempInternetFilesInfo.Font;
             this.lblDeleteTempInternetFilesInfo.Font = DeleteInternetFiles.Instance.NavigationControl.StatusStringIsBold ?
                new Font(this.lblDeleteTempInternetFilesInfo.Font.Name, this.lblDeleteTempInternetFilesInfo.Font.Size, FontStyle.Bold) :
                new Font(this.lblDeleteTempInternetFilesInfo.Font.Name, this.lblDeleteTempInternetFilesInfo.Font.Size, FontStyle.Regular);
+            if (oldFont != this.lblDeleteTempInternetFilesInfo.Font && oldFont != this.lblDeleteTempInternetFilesInfo.Parent.Font) oldFont.Dispose();
 
             this.lblWipePartitionInfo.Text = DiskErase.Instance.NavigationControl.StatusString;
 
+            oldFont = this.lblWipePartitionInfo.Font;
             this.lblWipePartitionInfo.Font = DiskErase.Instance.NavigationControl.StatusStringIsBold ?
                new Font(this.lblWipePartitionInfo.Font.Name, this.lblWipePartitionInfo.Font.Size, FontStyle.Bold) :
                new Font(this.lblWipePartitionInfo.Font.Name, this.lblWipePartitionInfo.Font.Size, FontStyle.Regular);
+            if (oldFont != this.lblWipePartitionInfo.Font && oldFont != this.lblWipePartitionInfo.Parent.Font) oldFont.Dispose();
 
 
             this.lblTotalEraseInfo.Text = TotalErase.Instance.NavigationControl.StatusString;
 
+            oldFont = this.lblTotalEraseInfo.Font;
             this.lblTotalEraseInfo.Font = TotalErase.Instance.NavigationControl.StatusStringIsBold ?
               new Font(this.lblTotalEraseInfo.Font.Name, this.lblTotalEraseInfo.Font.Size, FontStyle.Bold) :
               new Font(this.lblTotalEraseInfo.Font.Name, this.lblTotalEraseInfo.Font.Size, FontStyle.Regular);
+            if (oldFont != this.lblTotalEraseInfo.Font && oldFont != this.lblTotalEraseInfo.Parent.Font) oldFont.Dispose();
 
             // The last analysis time is re-read here, so a language change reformats it as well.
             this.lblLastExecution.Text = GetLastAnalysisDateString();
