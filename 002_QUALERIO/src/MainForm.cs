@@ -223,7 +223,8 @@ namespace QUALERIO
                 return;
 
             // While tasks are still running, the close is refused and processing is stopped with
-            // cancel. The form stays open until the user closes it again.
+            // cancel. The form stays open until the user closes it again. While the drive scan
+            // runs, the form stays open until its end closes it.
             if (!Function.Engine.Controller.AllTaksFinished)
             {
                 NavigationHistory.CurrentAction.StopTaskProcessing(true); //  Canceled
@@ -232,6 +233,7 @@ namespace QUALERIO
             else
             {
                 TerminateFormSave();
+                e.Cancel = _terminateForm;
             }
             
         }

@@ -126,6 +126,56 @@ namespace QUALERIO.Tests
             }
         }
 
+        [Fact]
+        public void ClosingDuringTheDriveScan_WaitsForItsEndAndKeepsTheWindowSize()
+        {
+            // The drive scan reads the disk description from a pipe, so it runs until the test writes.
+            string pipe = Path.Combine(_folder, "Disks.xml");
+            Process.Start("mkfifo", pipe).WaitForExit();
+            AppDomain program = AppDomain.CreateDomain("CloseTest", null, AppDomain.CurrentDomain.SetupInformation);
+            try
+            {
+                program.SetData("pipe", pipe);
+                program.DoCallBack(StartMainWindowAndCloseIt);
+                GuiHost.WaitFor(() => program.GetData("closed") != null);
+                Thread.Sleep(2000);
+                Assert.Null(program.GetData("ended"));
+                Assert.True(Task.Run(() => File.WriteAllText(pipe, "<Disks />")).Wait(10000));
+                GuiHost.WaitFor(() => program.GetData("ended") != null);
+                Assert.Equal(new System.Drawing.Size(777, 555), program.GetData("size"));
+            }
+            finally
+            {
+                AppDomain.Unload(program);
+            }
+        }
+
+        /// <summary>The main window on a thread of its own; once shown, it is resized and closed.</summary>
+        private static void StartMainWindowAndCloseIt()
+        {
+            var thread = new Thread(() =>
+            {
+                string description = SettingsClass.DiskImagesDescription;
+                var window = new MainForm();
+                window.Shown -= (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), window, "MainForm_Shown");
+                // The scan that Load starts reads the drives afresh.
+                SettingsClass.DiskImagesDescription = (string)AppDomain.CurrentDomain.GetData("pipe");
+                EAL.Instance.RefreshDrives();
+                window.Shown += (sender, e) =>
+                {
+                    window.Size = new System.Drawing.Size(777, 555);
+                    window.Close();
+                    AppDomain.CurrentDomain.SetData("closed", true);
+                };
+                Application.Run(window);
+                SettingsClass.DiskImagesDescription = description;
+                AppDomain.CurrentDomain.SetData("size", SettingsClassGUI.MainFormSize);
+                AppDomain.CurrentDomain.SetData("ended", true);
+            });
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+        }
+
         private static T Member<T>(object target, string name)
         {
             return (T)target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(target);
