@@ -127,6 +127,30 @@ namespace QUALERIO.Tests
         }
 
         [Fact]
+        public void Splash_LoadsOnceAndItsTimerClosesItOnce()
+        {
+            int closed = 0;
+            EventHandler<EventArgs> count = (sender, e) => closed++;
+            string log = Path.Combine(SettingsClass.LogDirectory, "QUALERIO_GUI.log");
+            if (File.Exists(log)) File.Delete(log);
+            SplashForm.SplashFormClosed += count;
+            LogClass.GuiLoggingEnabled = true;
+            try
+            {
+                GuiHost.Run(() => SplashForm.ShowSplash(false));
+                GuiHost.WaitFor(() => closed > 0);
+                Thread.Sleep(500);
+                Assert.Equal(1, closed);
+                Assert.Single(File.ReadAllLines(log).Where(l => l.EndsWith("Start EmcSplashForm_Load")));
+            }
+            finally
+            {
+                LogClass.GuiLoggingEnabled = false;
+                SplashForm.SplashFormClosed -= count;
+            }
+        }
+
+        [Fact]
         public void ClosingDuringTheDriveScan_WaitsForItsEndAndKeepsTheWindowSize()
         {
             // The drive scan reads the disk description from a pipe, so it runs until the test writes.

@@ -44,7 +44,6 @@ namespace QUALERIO.Controls
             Size = new Size(Size.Width, Size.Height);
 
             Enabled = true;
-            Load += EmcSplashForm_Load;
             tmrCloseSplash.Elapsed += tmrClose_Elapsed;
             Click += SplashForm_Click;
         }
@@ -90,8 +89,9 @@ namespace QUALERIO.Controls
             }
             finally
             {
+                // Raised once, by the call that ran on the UI thread, not by the one that invoked it.
                 // ReSharper disable once PossibleNullReferenceException
-                if (SplashFormClosed != null) SplashFormClosed(null, new EventArgs());
+                if (SplashFormClosed != null && !InvokeRequired) SplashFormClosed(null, new EventArgs());
             }
         }
 
@@ -158,18 +158,19 @@ namespace QUALERIO.Controls
                 else    //SERVER
                     b = AdditionalResources.GetBitmap(ImageResourceNames.QUALERIO_Srv_Splash);
                                         
-                var gr = Graphics.FromImage(b);
+                using (b)
+                using (var gr = Graphics.FromImage(b))
+                using (var font = new Font("Tahoma", 10))
+                using (var brush = new SolidBrush(Color.Black))
+                {
+                    SizeF s = gr.MeasureString(_statusInfo, font);
+                    int btuos = Convert.ToInt32(AdditionalResources.GetString(Resources.TransparentBorderOfSplashUp));
+                    float posup = b.Width - s.Width - btuos;
 
-                SizeF s = gr.MeasureString(_statusInfo, new Font("Tahoma", 10));
-                int btuos = Convert.ToInt32(AdditionalResources.GetString(Resources.TransparentBorderOfSplashUp));
-                float posup = b.Width - s.Width - btuos;
-                
-                gr.DrawString(_statusInfo, new Font("Tahoma", 10), new SolidBrush(Color.Black), posup, 50);
+                    gr.DrawString(_statusInfo, font, brush, posup, 50);
 
-                SetBitmap(b);
-                
-                gr.Dispose();
-                b.Dispose();
+                    SetBitmap(b);
+                }
             }
             catch (Exception ex)
             {
