@@ -72,6 +72,18 @@ namespace QUALERIO.Tests
             string tree = Path.GetDirectoryName(folder);
             SettingsClassGUI.AutomaticSaveReports = true;
             string[] reportsBefore = Directory.GetFiles(SettingsClass.ReportsFolder);
+            // A list with rows but none selected can still be cleared.
+            var page = (DeleteFilesFoldersControl)GuiHost.Navigate(DeleteFilesFolders.Instance);
+            Assert.True(GuiHost.Run(() =>
+            {
+                GuiHost.Call(page, "cmdClearlist_Click", null, EventArgs.Empty);
+                foreach (string path in new[] { file, tree })
+                {
+                    GuiHost.Field<DataGridView>(page, "gridFiles").ClearSelection();
+                    GuiHost.Call(page, "gridFiles_DragDrop", null, new DragEventArgs(new DataObject(DataFormats.FileDrop, new[] { path }), 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy));
+                }
+                return GuiHost.Field<Button>(page, "cmdClearlist").Enabled;
+            }));
 
             ExecuteActionProgress progress = WaitForFinish(StartRun(ESafeEraseMethode.DoD, false, file, tree));
 

@@ -302,12 +302,12 @@ namespace QUALERIO.Controls
         /// </summary>
         private void EnableButtons()
         {
-            // The execute buttons need at least one row. The remove and clear buttons follow the
+            // The execute and clear buttons need at least one row. The remove button follows the
             // current selection.
             this.btnExecute.Enabled = this.gridFiles.Rows.Count > 0;
             this.splitBtnExecute.Enabled = this.gridFiles.Rows.Count > 0;
             this.cmdDeleteFile.Enabled = this.gridFiles.SelectedRows.Count > 0;
-            this.cmdClearlist.Enabled = this.gridFiles.SelectedRows.Count > 0;
+            this.cmdClearlist.Enabled = this.gridFiles.Rows.Count > 0;
         }
 
         /// <summary>
@@ -420,9 +420,11 @@ namespace QUALERIO.Controls
         private void btnExecute_Click(object sender, EventArgs e)
         {
             // Changes are applied before the switch to task execution, so the run uses the current
-            // grid.
-            this.ApplyChanges();
-            Controller.ActionOnChanged(ExecuteTasks.Instance);
+            // grid. If queuing fails, the user stays on this panel.
+            if (this.ApplyChanges())
+            {
+                Controller.ActionOnChanged(ExecuteTasks.Instance);
+            }
         }
 
         /// <summary>
