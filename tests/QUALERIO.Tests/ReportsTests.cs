@@ -76,12 +76,14 @@ namespace QUALERIO.Tests
             string files = WriteReport("files", "Success", false, "Files & folders", 1, "<html><body><h2>Files</h2><p>/tmp/secret.txt erased</p></body></html>");
             string disks = WriteReport("disks", "Error", false, "Disk erase,Total erase", 2);
             string analysis = WriteReport("analysis", "Attention", true, "", 3);
+            string held = WriteReport("held", "Ok", false, "Held", 4);
+            WriteReport("last", "Ok", false, "Last", 5);
 
             var page = (Reports)GuiHost.Navigate(ShowReportMenu.Instance);
-            WaitLoaded(page, 3);
+            WaitLoaded(page, 5);
 
             string[] tasks = GuiHost.Run(() => Grid(page).Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells[1].Value).ToArray());
-            Assert.Equal(new[] { "Files & folders", "Disk erase, Total erase", QUALERIO.Strings.Analyse }, tasks);
+            Assert.Equal(new[] { "Files & folders", "Disk erase, Total erase", QUALERIO.Strings.Analyse, "Held", "Last" }, tasks);
             Assert.True(GuiHost.Run(() => Grid(page).Rows.Cast<DataGridViewRow>().All(r => r.Cells[0].Value is System.Drawing.Image)));
             // Every header sorts, as a click on it does; the date sorts newest first again.
             GuiHost.Run(() =>
@@ -99,10 +101,25 @@ namespace QUALERIO.Tests
             SelectRows(page, 0, 1);
             ClickLater(page, "btnDeleteReportSave");
             Assert.Contains(QUALERIO.Strings.AreYouSureQuestionCaption, GuiHost.AnswerDialog(DialogResult.Yes));
-            WaitLoaded(page, 1);
+            WaitLoaded(page, 3);
             Assert.Equal(QUALERIO.Strings.Analyse, GuiHost.Run(() => Grid(page).Rows[0].Cells[1].Value));
             Assert.False(File.Exists(files) || File.Exists(disks));
             Assert.True(File.Exists(analysis));
+
+            // A report still open elsewhere can't be deleted: the reports deleted before it leave
+            // the grid, the rest stay.
+            using (new FileStream(held, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+            {
+                SelectRows(page, 1, 0, 2);
+                ClickLater(page, "btnDeleteReportSave");
+                GuiHost.AnswerDialog(DialogResult.Yes);
+                Assert.Contains(QUALERIO.Strings.ReportCouldnotBeDeleted, GuiHost.AnswerDialog(DialogResult.OK));
+                GuiHost.WaitFor(() => GuiHost.Field<Button>(page, "cmdOk").Enabled);
+            }
+            string[] listed = GuiHost.Run(() => Grid(page).Rows.Cast<DataGridViewRow>().Select(r => GuiHost.Field<XmlReportLite>(r, "_report").FileName).ToArray());
+            Assert.Equal(Directory.GetFiles(_folder).OrderBy(f => f), listed.OrderBy(f => f));
+            Assert.Contains(held, listed);
+            Assert.True(listed.Length < 3);
 
             ClickLater(() => GuiHost.Field<ToolStripMenuItem>(page, "deleteAllReportsSaveToolStripMenuItem"));
             GuiHost.AnswerDialog(DialogResult.Yes);

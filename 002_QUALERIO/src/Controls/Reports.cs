@@ -173,17 +173,15 @@ namespace QUALERIO.Controls
                 // A failure other than ObjectDisposedException gets exactly one more attempt. If
                 // that also fails, a message is shown.
                 try { 
-                    reportView1 = new ReportView(xmlReportLite.FileName, xmlReportLite.IsAnalyse);
-                    reportView1.ShowDialog();
-                    reportView1.Dispose(); 
+                    using (reportView1 = new ReportView(xmlReportLite.FileName, xmlReportLite.IsAnalyse))
+                        reportView1.ShowDialog();
                 }
                 catch (ObjectDisposedException exObject) { LogClass.LogException(exObject); }
                 catch (Exception exception) {
                     LogClass.LogException(exception);
                     try { 
-                        reportView1 = new ReportView(xmlReportLite.FileName, xmlReportLite.IsAnalyse); 
-                        reportView1.ShowDialog();
-                        reportView1.Dispose(); 
+                        using (reportView1 = new ReportView(xmlReportLite.FileName, xmlReportLite.IsAnalyse))
+                            reportView1.ShowDialog();
                     }
                     catch (Exception retryException) { 
                         LogClass.LogException(retryException);
@@ -404,16 +402,17 @@ namespace QUALERIO.Controls
                     // Invoke is synchronous, so the label shows the current i, e.g. item 2 of 5
                     // when i is 1.
                     Invoke((MethodInvoker) delegate { lblWaitLoading.Text = Strings.Delete + (i + 1) + Strings.Of + toDelete.Count; });
-                    // Deleting stops at the first failure, and the progress report that removes
-                    // rows is skipped. On that path no rows leave the grid.
+                    // Deleting stops at the first failure; only the rows of the reports deleted
+                    // before it leave the grid.
                     if (!DeleteReports.DeleteReportsList(toDelete[i]))
                     {
+                        bgWorkerDeleteReports.ReportProgress(0, toDelete.GetRange(0, i));
                         MessageBox.Show(Strings.ReportCouldnotBeDeleted);
                         return;
                     }
                 }
-                // The grid rows are removed only when every report was deleted.
-                bgWorkerDeleteReports.ReportProgress(0, true);
+                // The grid rows of the deleted reports are removed.
+                bgWorkerDeleteReports.ReportProgress(0, toDelete);
             }
             catch (Exception exp)
             {
@@ -423,15 +422,15 @@ namespace QUALERIO.Controls
 
         private void bgWorkerDeleteReports_ProgressChanged(object sender, ProgressChangedEventArgs e)
         {
-            if(!(bool)e.UserState)
-                return;
+            var deleted = (List<XmlReportLite>)e.UserState;
 
             // The selected rows are taken first: removing a row can move the current cell and, under
             // Mono, change the selection.
             var selectedRows = new DataGridViewRow[gridReports.SelectedRows.Count];
             gridReports.SelectedRows.CopyTo(selectedRows, 0);
-            foreach (DataGridViewRow row in selectedRows)
-                gridReports.Rows.Remove(row);
+            foreach (ReportDataGridViewRow row in selectedRows)
+                if (deleted.Contains(row.Report))
+                    gridReports.Rows.Remove(row);
         }
 
         private void bgWorkerDeleteReports_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
