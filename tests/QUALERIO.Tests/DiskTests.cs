@@ -121,13 +121,25 @@ namespace QUALERIO.Tests
         public void SsdPartitions_CanOnlyBeErasedWithTheWholeDisk()
         {
             Describe(0, "SSD");
-            var drives = GuiHost.Field<DrivesUserControl>(Page<DiskEraseControl>(DiskErase.Instance), "drivesUserControl1");
+            var page = Page<DiskEraseControl>(DiskErase.Instance);
+            var drives = GuiHost.Field<DrivesUserControl>(page, "drivesUserControl1");
             // Only the disk can be ticked; each part of it says why not (the system partition says it is one).
             string ssd = QUALERIO.Strings.SSDPartitionsCannotBeDeletedWarning;
             Assert.Equal(new[] { "Internal disk", ssd, QUALERIO.Strings.SystemRegion, ssd, ssd },
                 GuiHost.Run(() => Enumerable.Range(1, 5).Select(r => (string)Grid(drives)[r, Grid(drives).GetCellCheck(r, 5) == CheckEnum.None ? 6 : 2]).ToArray()));
             Click(drives, "Internal disk");
             Assert.Equal(new[] { "Internal disk" }, Selected(drives));
+            // Added to the list and run from the start page, the disk gets the method forced for SSDs.
+            GuiHost.Run(() => GuiHost.Field<ToolStripMenuItem>(page, "addToolStripMenuItem").PerformClick());
+            GuiHost.Run(() => GuiHost.Field<SESplitButton>(ShowStartMenu.Instance.NavigationControl, "btnExecute").PerformClick());
+            var chooser = GuiHost.Field<SEMethodChooser>(ExecuteTasks.Instance.NavigationControl, "methodeChooser");
+            Assert.Same(ExecuteTasks.Instance, NavigationHistory.CurrentAction);
+            Assert.Equal(new[] { "Ulffberg2Round", "False" }, GuiHost.Run(() => new[] { chooser.SelectedMethod.ToString(), GuiHost.Field<TrackBar>(chooser, "barMethods").Enabled.ToString() }));
+            GuiHost.Run(() =>
+            {
+                DiskErase.Instance.ClearUserSelectedItems();
+                TasksToExecute.Clear();
+            });
 
             drives = GuiHost.Field<DrivesUserControl>(Page<FreeSpaceWipingControl>(FreeSpaceWiping.Instance), "drivesUserControl1");
             Click(drives, "Data");

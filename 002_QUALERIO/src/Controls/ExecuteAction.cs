@@ -56,6 +56,8 @@ namespace QUALERIO.Controls
         base.Controls.Remove(_myControl);
       this.methodeChooser.Refresh();
       this.methodeChooser.SetMethod(SettingsClass.StdMethod);
+      // With only solid-state disks selected, the chooser forces its method again.
+      SEMethodChooser.SEMethodChooser_Reload();
       this.panelSelectMethod.Visible = true;
       this.textboxPanel.Visible = true;
       this.methodeChooser.Visible = true;

@@ -72,10 +72,11 @@ namespace QUALERIO.Controls
             barMethods.Scroll += barMethods_Scroll;
 
             // The method list must be filled before SetMethod, because FindMethodIndex searches
-            // MethodList and falls back to index 0 when it is empty.
+            // MethodList and falls back to index 0 when it is empty. A slider disabled for
+            // solid-state disks keeps the method the list forced.
             InitMethodeList();
 
-            SetMethod(SettingsClass.StdMethod);
+            if (barMethods.Enabled) SetMethod(SettingsClass.StdMethod);
 
             sliderGfx.Image = AdditionalResources.GetBitmap(Properties.ImageResourceNames.SliderScalar);
 
