@@ -65,16 +65,24 @@ namespace QUALERIO.Tests
         [Fact]
         public void SecureMove_LeavesCopiesAndNoOriginals()
         {
-            string[] files = MakeFiles("move/a.txt", "move/sub/b.txt");
+            string[] files = MakeFiles("move/a.txt", "move/sub/b.txt", "other.txt");
             string folder = Path.Combine(_folder, "move"), target = Directory.CreateDirectory(Path.Combine(_folder, "target")).FullName;
             StartWith(5, target, new[] { folder }, "/handover");
+            GuiHost.Run(() =>
+            {
+                DeleteFilesFoldersTask.Instance.AddObjectNamesToSelectedObjects(new[] { files[2] }, false);
+                TasksToExecute.Add(DeleteFilesFoldersTask.Instance);
+            });
 
             var execute = (ExecuteAction)GuiHost.Navigate(ExecuteTasks.Instance);
             Assert.Equal(QUALERIO.Strings.SecureMoveWithArrow, GuiHost.Run(() => GuiHost.Field<Button>(execute, "btnExecute").Text));
+            // The next task's name starts a line of its own after the move target.
+            string[] summary = GuiHost.Run(() => GuiHost.Field<RichTextBox>(execute, "txtSelectedActions").Lines);
+            Assert.Equal(DeleteFilesFoldersTask.Instance.Name, summary[Array.FindIndex(summary, l => l.EndsWith(target)) + 1]);
             GuiHost.Run(() => GuiHost.Field<Button>(execute, "btnExecute").PerformClick());
             GuiHost.WaitFor(() => EngineController.AllTaksFinished && TasksToExecute.Count == 0, 60);
 
-            Assert.False(Directory.Exists(folder));
+            Assert.False(Directory.Exists(folder) || File.Exists(files[2]));
             Assert.Equal("move/a.txt", File.ReadAllText(Path.Combine(target, "move", "a.txt")));
             Assert.Equal("move/sub/b.txt", File.ReadAllText(Path.Combine(target, "move", "sub", "b.txt")));
         }

@@ -285,7 +285,7 @@ namespace QUALERIO.Controls
         }
         if (!String.IsNullOrEmpty(action.TargetForFileMove))
         {
-          textToAppend += string.Format(@"	{0} {1}", Strings.TargetForFileMove, action.TargetForFileMove);
+          textToAppend += string.Format(@"	{0} {1}", Strings.TargetForFileMove, action.TargetForFileMove) + Environment.NewLine;
         }
         this.txtSelectedActions.Text += textToAppend;
 
