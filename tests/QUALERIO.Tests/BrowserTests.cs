@@ -59,6 +59,7 @@ namespace QUALERIO.Tests
             try
             {
                 var page = (DeleteInternetFilesControl)GuiHost.Navigate(DeleteInternetFiles.Instance);
+                int queued = TasksToExecute.Count;
                 string[] headers = GuiHost.Run(() => GuiHost.Field<Panel>(page, "panelContent").Controls.OfType<SECollapseableProgramPanel>().Select(p => GuiHost.Field<string>(p, "_originalProgramName")).ToArray());
                 Assert.Equal(new[] { "Mozilla Firefox 52.0", "Google Chrome 49.0.2623.112" }, headers);
                 GuiHost.Run(() =>
@@ -66,8 +67,14 @@ namespace QUALERIO.Tests
                     var chromePanel = GuiHost.Field<Panel>(page, "panelContent").Controls.OfType<SECollapseableProgramPanel>().Last();
                     foreach (CheckBox box in chromePanel.Controls.OfType<CheckBox>().Where(c => c.Text == Function.Strings.BrowserData_Cookies || c.Text == Function.Strings.BrowserData_Cache))
                         box.Checked = true;
-                    GuiHost.Field<Button>(page, "splitBtnExecute").PerformClick();
+                    // A click on the drop-down menu beside its item neither queues nor leaves the page.
+                    GuiHost.Call(GuiHost.Field<ContextMenuStrip>(page, "SplitButtonDropDown"), "OnClick", EventArgs.Empty);
                 });
+                Assert.Same(DeleteInternetFiles.Instance, NavigationHistory.CurrentAction);
+                Assert.Equal(queued, TasksToExecute.Count);
+                GuiHost.Run(() => GuiHost.Field<Button>(page, "splitBtnExecute").PerformClick());
+                // The busy cursor is gone once the execute view shows.
+                Assert.Same(Cursors.Default, GuiHost.Run(() => Cursor.Current));
                 var execute = (ExecuteAction)GuiHost.Run(() => GuiHost.Field<Panel>(GuiHost.MainForm, "PanelMainContent").Controls[0]);
                 GuiHost.Run(() => GuiHost.MainForm.BeginInvoke((MethodInvoker)(() => GuiHost.Field<Button>(execute, "btnExecute").PerformClick())));
                 // Chrome is running: the page asks first.

@@ -163,7 +163,7 @@ namespace QUALERIO.Controls
             this.ApplyChanges();
             NavigationActions.Controller.ActionOnChanged(QUALERIO.NavigationAction.ExecuteTasks.Instance);
 
-            Cursor.Current = Cursors.WaitCursor;
+            Cursor.Current = Cursors.Default;
         }
 
         private void addToolStripMenuItem_Click(object sender, EventArgs e)
@@ -347,7 +347,6 @@ namespace QUALERIO.Controls
             this.SplitButtonDropDown.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.addToolStripMenuItem});
             this.SplitButtonDropDown.Name = "SplitButtonDropDown";
-            this.SplitButtonDropDown.Click += new System.EventHandler(this.addToolStripMenuItem_Click);
             // 
             // addToolStripMenuItem
             // 
