@@ -115,6 +115,7 @@ namespace QUALERIO
                 NativeMethods.UpdateLayeredWindow(Handle, screenDc, ref topPos, ref size, memDc, ref pointSource, 0, ref blend, NativeMethods.ULW_ALPHA);
                 
                 var gr = Graphics.FromImage(bitmap);
+                gr.Dispose();
             }
             finally
             {

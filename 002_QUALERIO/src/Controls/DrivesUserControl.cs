@@ -166,8 +166,9 @@ namespace QUALERIO.Controls
             // call.
             List<XmlFileSystemObject> driveDataRows = GetDrives();
 
-            // A style named "bold" is added again on every refresh.
+            // A style named "bold" is added again on every refresh; the font it held is disposed.
             var boldCellStyle = gridDrives.Styles.Add("bold");
+            boldCellStyle.Font?.Dispose();
             boldCellStyle.Font = new Font(gridDrives.Font.FontFamily, gridDrives.Font.Size, FontStyle.Bold);
 
             //Filling of first hierarchical level (drives)

@@ -47,10 +47,10 @@ namespace QUALERIO.Controls
             InitializeComponent();
             lblProgramName.RightButtonStateChanged += lblProgramName_CollapseChanged;
             lblProgramName.LinkButtonClicked += lblProgramName_SelectAllClicked;
-            lblProgramName.Text = headerCaption;
             lblProgramName.LabelImage = headerPicture;
             _originalProgramName = headerCaption;
             _programMajorIsSupported = programMajorVersionIsSupported;
+            lblProgramName.Text = ItemCaption;
 
             // Checkboxes are stacked below the header. Each one advances the offset by its height
             // plus its top margin, and the final offset becomes the panel height.

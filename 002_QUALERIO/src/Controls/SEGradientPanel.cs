@@ -73,12 +73,12 @@ namespace QUALERIO.Controls
 
 
         /// <summary>
-        /// A LinearGradientBrush cannot be built from a zero-width rectangle, so painting is
-        /// skipped in that case.
+        /// A LinearGradientBrush cannot be built from a zero-width or zero-height rectangle, so
+        /// painting is skipped in that case.
         /// </summary>
         protected override void OnPaintBackground(PaintEventArgs e)
         {
-            if (this.ClientRectangle.Width == 0)
+            if (this.ClientRectangle.Width == 0 || this.ClientRectangle.Height == 0)
             {
                 return;
             }
@@ -95,11 +95,12 @@ namespace QUALERIO.Controls
 
         /// <summary>
         /// Repaints the whole panel on scroll so the gradient is not drawn in shifted strips. The
-        /// base scroll handling is not called.
+        /// base handling still raises the Scroll event.
         /// </summary>
         protected override void OnScroll(ScrollEventArgs se)
         {
         	Invalidate();
+        	base.OnScroll(se);
         }
 
         private void GradientChanged(object sender, EventArgs e)

@@ -12,8 +12,8 @@ namespace QUALERIO.Controls
         private PictureBox _pctBoxRight = new PictureBox();
         private PictureBox _pctBoxLeft = new PictureBox();
         private LinkLabel _lnkButton;
-        private Color _LineColor;
-        private Color _LineShadowColor;
+        private Color _LineColor = SystemColors.ControlDark;
+        private Color _LineShadowColor = SystemColors.ControlLightLight;
         private RightButtonState _rightButtonState;
         private bool _showLinkButton;
         private bool _showRightImageButton;
@@ -86,7 +86,7 @@ namespace QUALERIO.Controls
             }
         }
 
-        [System.ComponentModel.DefaultValue(0)]
+        [System.ComponentModel.DefaultValue(false)]
         [System.ComponentModel.DesignerSerializationVisibility(System.ComponentModel.DesignerSerializationVisibility.Visible)]
         [System.ComponentModel.Category("Appearance")]
         [System.ComponentModel.Description("Soll der Zuklappen button angezeigt werden?")]
@@ -259,11 +259,11 @@ namespace QUALERIO.Controls
                 _pctBoxRight.Top = - 100;
             }
             _pctBoxLeft.Invalidate();
-            var myPen = new Pen(_LineColor);
-            g.DrawLine(myPen, xStart, yCenter, xEnd, yCenter);
-            myPen = new Pen(_LineShadowColor);
-            // The shadow line is drawn one pixel below the main line to give an etched divider.
-            g.DrawLine(myPen, xStart, yCenter + 1, xEnd, yCenter + 1);
+            using (var myPen = new Pen(_LineColor))
+                g.DrawLine(myPen, xStart, yCenter, xEnd, yCenter);
+            using (var myPen = new Pen(_LineShadowColor))
+                // The shadow line is drawn one pixel below the main line to give an etched divider.
+                g.DrawLine(myPen, xStart, yCenter + 1, xEnd, yCenter + 1);
         }
 
         private void lnkSelectAll_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)

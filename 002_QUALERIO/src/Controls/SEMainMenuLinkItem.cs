@@ -65,7 +65,7 @@ namespace QUALERIO.Controls
         /// <summary>
         /// Hides Control.Enabled, so the child controls stay live and the click handlers check this
         /// flag instead. The icon is shown at 40% opacity when disabled, but only for an image set
-        /// through LinkButtonImage.
+        /// through LinkButtonImage. The copy it replaces is disposed; the set image itself is kept.
         /// </summary>
         public bool Enabled
         {
@@ -77,7 +77,11 @@ namespace QUALERIO.Controls
                 linkLabel1.Cursor = value ? Cursors.Hand : Cursors.Default;
                 pictureBox1.Cursor = value ? Cursors.Hand : Cursors.Default;
                 if (_linkButtonImage != null)
+                {
+                    Image oldImage = pictureBox1.BackgroundImage;
                     pictureBox1.BackgroundImage = SetImageOpacity(_linkButtonImage, value ? 1 : 0.4f);
+                    if (oldImage != null && oldImage != _linkButtonImage) oldImage.Dispose();
+                }
             }
         }
 
@@ -176,7 +180,8 @@ namespace QUALERIO.Controls
             set
             {
                 _linkButtonImage = value;
-                pictureBox1.BackgroundImage = _linkButtonImage;
+                // A disabled item shows the new image dimmed as well.
+                pictureBox1.BackgroundImage = _enabled || _linkButtonImage == null ? _linkButtonImage : SetImageOpacity(_linkButtonImage, 0.4f);
                 Invalidate();
             }
         }
@@ -221,12 +226,13 @@ namespace QUALERIO.Controls
                     // channels untouched.
                     colormatrix.Matrix33 = opacity;
 
-                    var imgAttribute = new ImageAttributes();
+                    using (var imgAttribute = new ImageAttributes())
+                    {
+                        imgAttribute.SetColorMatrix(colormatrix, ColorMatrixFlag.Default, ColorAdjustType.Bitmap);
 
-                    imgAttribute.SetColorMatrix(colormatrix, ColorMatrixFlag.Default, ColorAdjustType.Bitmap);
-
-                    g.DrawImage(image, new Rectangle(0, 0, bmp.Width, bmp.Height), 0, 0, image.Width, image.Height,
-                                GraphicsUnit.Pixel, imgAttribute);
+                        g.DrawImage(image, new Rectangle(0, 0, bmp.Width, bmp.Height), 0, 0, image.Width, image.Height,
+                                    GraphicsUnit.Pixel, imgAttribute);
+                    }
                 }
 
 

@@ -14,15 +14,17 @@ namespace QUALERIO.Controls
         protected override void OnPaint(PaintEventArgs e)
         {
             Graphics g = e.Graphics;
-            Pen p = new Pen(Color.Black, 4);
-            Font f = new Font("Tahoma", 10);
-            SolidBrush sb = new SolidBrush(backgroundColor);
-            g.FillEllipse(sb, 0, 0, this.Width, this.Height);
-            SolidBrush sb1 = new SolidBrush(Color.Black);
-            g.DrawEllipse(p, 2, 2, this.Width - 4, this.Height - 4);
-            // Text is drawn left-aligned at x 4, about 10 pixels above the vertical middle; for a
-            // height of 40 it starts at y 10.
-            g.DrawString(this.Text, f, sb1, 4, this.Height/2 - 10 );
+            using (Pen p = new Pen(Color.Black, 4))
+            using (Font f = new Font("Tahoma", 10))
+            using (SolidBrush sb = new SolidBrush(backgroundColor))
+            using (SolidBrush sb1 = new SolidBrush(Color.Black))
+            {
+                g.FillEllipse(sb, 0, 0, this.Width, this.Height);
+                g.DrawEllipse(p, 2, 2, this.Width - 4, this.Height - 4);
+                // Text is drawn left-aligned at x 4, about 10 pixels above the vertical middle; for a
+                // height of 40 it starts at y 10.
+                g.DrawString(this.Text, f, sb1, 4, this.Height/2 - 10 );
+            }
         }
 
         #region Component Designer generated code

@@ -279,13 +279,13 @@ namespace QUALERIO.Controls
                         var h = r.Height - 1 - borderWidths;
                         var d = _radius*2;
 
-                        // Only the two top corners are rounded here.
+                        // Only the two top corners are rounded here; straight edges run down to the
+                        // square bottom corners.
                         if (RectangleCornersOnBottom)
                         {
                             path.AddArc(w - d, borderWidths, d, d, 270, 90);
+                            path.AddLine(w, h, borderWidths, h);
                             path.AddArc(borderWidths, borderWidths, d, d, 180, 90);
-
-                            path.AddRectangle(new Rectangle(0, 10, w, 10));
                         }
                         else
                         {

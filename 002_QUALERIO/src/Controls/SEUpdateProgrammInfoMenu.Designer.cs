@@ -27,10 +27,12 @@ namespace QUALERIO.Controls
 
             if (this.DesignMode) return;
 
-            Bitmap image = QUALERIO.Function.AdditionalResources.GetBitmap(Properties.ImageResourceNames.MenuBar);
-            e.Graphics.DrawImage(image, 0, 0, image.Width, image.Height);
-            System.Drawing.SolidBrush br = new System.Drawing.SolidBrush(System.Drawing.SystemColors.Window);
-            e.Graphics.FillRectangle(br, image.Width, 0, (this.Width - image.Width), image.Height);
+            using (Bitmap image = QUALERIO.Function.AdditionalResources.GetBitmap(Properties.ImageResourceNames.MenuBar))
+            using (System.Drawing.SolidBrush br = new System.Drawing.SolidBrush(System.Drawing.SystemColors.Window))
+            {
+                e.Graphics.DrawImage(image, 0, 0, image.Width, image.Height);
+                e.Graphics.FillRectangle(br, image.Width, 0, (this.Width - image.Width), image.Height);
+            }
 
         }
 
