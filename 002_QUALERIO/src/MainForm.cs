@@ -359,12 +359,15 @@ namespace QUALERIO
                         RedirectStandardOutput = true
                     }
                 };
-                process.Start();
-                // The converter's output is read, so a full pipe cannot stall it.
-                process.StandardOutput.ReadToEnd();
-                // Blocks until the converter exits, so the folder is not deleted while it is still
-                // being read.
-                process.WaitForExit();
+                using (process)
+                {
+                    process.Start();
+                    // The converter's output is read, so a full pipe cannot stall it.
+                    process.StandardOutput.ReadToEnd();
+                    // Blocks until the converter exits, so the folder is not deleted while it is still
+                    // being read.
+                    process.WaitForExit();
+                }
             }
             catch
             {
@@ -484,15 +487,15 @@ namespace QUALERIO
                 //the main thread, call invoke and do ui work!
                 MethodInvoker mi = delegate()
                 {
-                    var newTbmb = new ThreeButtonMessageBox(e.QuestionParameters);
-                    newTbmb.ShowDialog();
+                    using (var newTbmb = new ThreeButtonMessageBox(e.QuestionParameters))
+                        newTbmb.ShowDialog();
                 };
                 Invoke(mi);
             }
             else
             {
-                var newTbmb = new ThreeButtonMessageBox(e.QuestionParameters);
-                newTbmb.ShowDialog();
+                using (var newTbmb = new ThreeButtonMessageBox(e.QuestionParameters))
+                    newTbmb.ShowDialog();
             }
         }
 

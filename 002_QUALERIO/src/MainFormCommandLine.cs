@@ -282,8 +282,8 @@ namespace QUALERIO
 
         private static void QuestionEvent_occurred(object sender, QUALERIO.Function.MessageChannel.QuestionEventArgs e)
         {
-                ThreeButtonMessageBox messageBox = new ThreeButtonMessageBox(e.QuestionParameters);
-                messageBox.ShowDialog();
+                using (ThreeButtonMessageBox messageBox = new ThreeButtonMessageBox(e.QuestionParameters))
+                    messageBox.ShowDialog();
         }
 
         private static void PathNessaryEvent_occurred(object sender, QUALERIO.Function.MessageChannel.PathNessaryEventArgs e)

@@ -177,9 +177,9 @@ namespace QUALERIO
                 // Writing under HKLM needs write access there. On failure only a message is shown,
                 // and startup continues.
                 var currentUser = Microsoft.Win32.Registry.LocalMachine;
-                var dublicateFileKey = currentUser.CreateSubKey(@"SOFTWARE\ALRITRA\ALRITRA SafeErase\OODILogging");
-                // The value is a path with no extension, e.g. <LogDirectory>\QUALERIO_DI_Engine.
-                dublicateFileKey.SetValue("LogFile", Path.Combine(SettingsClass.LogDirectory, "QUALERIO_DI_Engine"));
+                using (var dublicateFileKey = currentUser.CreateSubKey(@"SOFTWARE\ALRITRA\ALRITRA SafeErase\OODILogging"))
+                    // The value is a path with no extension, e.g. <LogDirectory>\QUALERIO_DI_Engine.
+                    dublicateFileKey.SetValue("LogFile", Path.Combine(SettingsClass.LogDirectory, "QUALERIO_DI_Engine"));
             }
             catch (Exception ex)
             {

@@ -25,7 +25,7 @@ namespace QUALERIO.Controls
             InitializeComponent();
 
             // IsDirtyChanged is static, so a change in any AnalyzeOptions instance marks this page
-            // dirty, not only the child here.
+            // dirty, not only the child here. Dispose takes the handler off again.
             AnalyzeOptions.IsDirtyChanged += new EventHandler<EventArgs>(analyzeOptions_IsDirtyChanged);
             this.Load += new EventHandler(AnalyserOptionsUserControl_Load);
         }
@@ -110,6 +110,8 @@ namespace QUALERIO.Controls
             {
                 components.Dispose();
             }
+            if (disposing)
+                AnalyzeOptions.IsDirtyChanged -= analyzeOptions_IsDirtyChanged;
             base.Dispose(disposing);
         }
 

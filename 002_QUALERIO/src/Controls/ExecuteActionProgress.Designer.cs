@@ -64,8 +64,6 @@ namespace QUALERIO.Controls
         public ExecuteActionProgress()
         {
             InitializeComponent();
-            gridStatusMessages.VerticalScrollBarValueChanged += Grid_VerticalScrollBarValueChanged;
-            gridLogMessages.VerticalScrollBarValueChanged += Grid_VerticalScrollBarValueChanged;
         }
 
         public bool AnalyseOnly { get; private set; }
@@ -141,6 +139,9 @@ namespace QUALERIO.Controls
                 CalculateGridTabControlSizeAndLocation();
             }
 
+            // Taken off again when the run finishes, like the engine's events.
+            gridStatusMessages.VerticalScrollBarValueChanged += Grid_VerticalScrollBarValueChanged;
+            gridLogMessages.VerticalScrollBarValueChanged += Grid_VerticalScrollBarValueChanged;
             Controller.EngineProgressMessage += Controller_EngineProgressMessage;
             Controller.EngineFinished += Controller_EngineFinished;
 

@@ -94,7 +94,7 @@ namespace QUALERIO.Controls
 		/// <returns>True if the user control's data is valid and was saved; otherwise, False.</returns>
 		public override bool ApplyChanges()
 		{
-			Cursor.Current = Cursors.Default;
+			Cursor.Current = Cursors.WaitCursor;
 			if (Save())
 			{
 				IsDirty = false;

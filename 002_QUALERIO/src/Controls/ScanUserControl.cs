@@ -465,9 +465,8 @@ namespace QUALERIO.Controls
 
 	        try
 	        {
-                ReportView reportView = new ReportView(SettingsClass.LastAnalysisReportPath, true);
-                reportView.ShowDialog();
-                reportView.Dispose();
+                using (ReportView reportView = new ReportView(SettingsClass.LastAnalysisReportPath, true))
+                    reportView.ShowDialog();
             }
             catch (Exception)
             {
@@ -475,9 +474,8 @@ namespace QUALERIO.Controls
 	            // retry is logged and shown to the user.
 	            try
 	            {
-                    ReportView reportView = new ReportView(SettingsClass.LastAnalysisReportPath, true);
-                    reportView.ShowDialog();
-                    reportView.Dispose();
+                    using (ReportView reportView = new ReportView(SettingsClass.LastAnalysisReportPath, true))
+                        reportView.ShowDialog();
                 }
                 catch (Exception ex)
                 {

@@ -146,6 +146,7 @@ namespace QUALERIO.Controls
             {
                 this.txtReportPathForTotalErase.Text = objSaveFileDialog.FileName;
             }
+            objSaveFileDialog.Dispose();
 
             this.SwitchReportNameTextBoxToCorrectColor();
         }

@@ -22,6 +22,9 @@ namespace QUALERIO.Services
         [DllImport("kernel32.dll", SetLastError=true)]
         public static extern uint WaitForSingleObject(IntPtr hHandle, uint dwMilliseconds);
 
+        [DllImport("kernel32.dll", SetLastError=true)]
+        private static extern bool CloseHandle(IntPtr hObject);
+
         [DllImport("shell32.dll", CharSet=CharSet.Auto)]
         public static extern bool ShellExecuteEx(ref NativeMethods.SHELLEXECUTEINFO lpExecInfo);
 
@@ -132,7 +135,10 @@ namespace QUALERIO.Services
             wrapper.nShow = 1;
             // 64 is SEE_MASK_NOCLOSEPROCESS, so hProcess is filled in. nShow 1 is SW_SHOWNORMAL.
             wrapper.fMask = 64u;
-            return NativeMethods.ShellExecuteEx(ref wrapper);
+            bool started = NativeMethods.ShellExecuteEx(ref wrapper);
+            // The process handle is not kept, so it is closed at once.
+            if (wrapper.hProcess != IntPtr.Zero) CloseHandle(wrapper.hProcess);
+            return started;
         }
 
         /// <summary>
