@@ -137,7 +137,7 @@ namespace QUALERIO.Tests
             LogClass.GuiLoggingEnabled = true;
             try
             {
-                GuiHost.Run(() => SplashForm.ShowSplash(false));
+                GuiHost.Run(() => SplashForm.ShowSplash(true));
                 GuiHost.WaitFor(() => closed > 0);
                 Thread.Sleep(500);
                 Assert.Equal(1, closed);
