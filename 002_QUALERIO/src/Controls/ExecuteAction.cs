@@ -57,7 +57,7 @@ namespace QUALERIO.Controls
       this.methodeChooser.Refresh();
       this.methodeChooser.SetMethod(SettingsClass.StdMethod);
       // With only solid-state disks selected, the chooser forces its method again.
-      SEMethodChooser.SEMethodChooser_Reload();
+      this.methodeChooser.InitMethodeList();
       this.panelSelectMethod.Visible = true;
       this.textboxPanel.Visible = true;
       this.methodeChooser.Visible = true;

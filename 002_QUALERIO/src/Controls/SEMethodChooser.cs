@@ -96,7 +96,7 @@ namespace QUALERIO.Controls
             methods.InitMethodeList();
         }
 
-        private void InitMethodeList()
+        internal void InitMethodeList()
         {
             // Cleared first so that a reload never holds more than the six entries the slider
             // range allows.
