@@ -113,6 +113,9 @@ namespace QUALERIO.Tests
                 SelectRows(page, 1, 0, 2);
                 ClickLater(page, "btnDeleteReportSave");
                 GuiHost.AnswerDialog(DialogResult.Yes);
+                // The failure is told by the window thread, not by a message loop of the worker's.
+                Form failure = GuiHost.WaitForDialog<Form>();
+                Assert.False(GuiHost.Run(() => failure.InvokeRequired));
                 Assert.Contains(QUALERIO.Strings.ReportCouldnotBeDeleted, GuiHost.AnswerDialog(DialogResult.OK));
                 GuiHost.WaitFor(() => GuiHost.Field<Button>(page, "cmdOk").Enabled);
             }

@@ -407,7 +407,9 @@ namespace QUALERIO.Controls
                     if (!DeleteReports.DeleteReportsList(toDelete[i]))
                     {
                         bgWorkerDeleteReports.ReportProgress(0, toDelete.GetRange(0, i));
-                        MessageBox.Show(Strings.ReportCouldnotBeDeleted);
+                        // The message is shown on the window thread: under Mono a message box's
+                        // loop on this thread races the window thread's and can crash it.
+                        Invoke((MethodInvoker) delegate { MessageBox.Show(Strings.ReportCouldnotBeDeleted); });
                         return;
                     }
                 }
@@ -416,7 +418,7 @@ namespace QUALERIO.Controls
             }
             catch (Exception exp)
             {
-                MessageBox.Show(string.Format("{0} {1}", Strings.ReportCouldnotBeDeleted, exp.Message));
+                Invoke((MethodInvoker) delegate { MessageBox.Show(string.Format("{0} {1}", Strings.ReportCouldnotBeDeleted, exp.Message)); });
             } 
         }
 
