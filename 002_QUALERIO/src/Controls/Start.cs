@@ -281,13 +281,12 @@ namespace QUALERIO.Controls
             this.lblDeleteFilesFoldersInfo.Text = DeleteFilesFolders.Instance.NavigationControl.StatusString;
 
             // A new Font is built on every refresh, keeping the family and size and switching only
-            // the style. The font it replaces is disposed, unless the label kept it or shares it
-            // with its parent, as before its first refresh.
+            // the style. The font it replaces is disposed.
             Font oldFont = this.lblDeleteFilesFoldersInfo.Font;
             this.lblDeleteFilesFoldersInfo.Font = DeleteFilesFolders.Instance.NavigationControl.StatusStringIsBold ?
                 new Font(this.lblDeleteFilesFoldersInfo.Font.Name, this.lblDeleteFilesFoldersInfo.Font.Size, FontStyle.Bold) :
                 new Font(this.lblDeleteFilesFoldersInfo.Font.Name, this.lblDeleteFilesFoldersInfo.Font.Size, FontStyle.Regular);
-            if (oldFont != this.lblDeleteFilesFoldersInfo.Font && oldFont != this.lblDeleteFilesFoldersInfo.Parent.Font) oldFont.Dispose();
+            DisposeReplacedFont(this.lblDeleteFilesFoldersInfo, oldFont);
                 
             this.lblFreeSpaceWipingInfo.Text = FreeSpaceWiping.Instance.NavigationControl.StatusString;
 
@@ -295,7 +294,7 @@ namespace QUALERIO.Controls
             this.lblFreeSpaceWipingInfo.Font = FreeSpaceWiping.Instance.NavigationControl.StatusStringIsBold ?
                 new Font(this.lblFreeSpaceWipingInfo.Font.Name, this.lblFreeSpaceWipingInfo.Font.Size, FontStyle.Bold) :
                 new Font(this.lblFreeSpaceWipingInfo.Font.Name, this.lblFreeSpaceWipingInfo.Font.Size, FontStyle.Regular);
-            if (oldFont != this.lblFreeSpaceWipingInfo.Font && oldFont != this.lblFreeSpaceWipingInfo.Parent.Font) oldFont.Dispose();
+            DisposeReplacedFont(this.lblFreeSpaceWipingInfo, oldFont);
 
             this.lblDeleteTempFilesInfo.Text = DeleteWindowsAndAppFiles.Instance.NavigationControl.StatusString;
 
@@ -303,14 +302,14 @@ namespace QUALERIO.Controls
             this.lblDeleteTempFilesInfo.Font = DeleteWindowsAndAppFiles.Instance.NavigationControl.StatusStringIsBold ?
                 new Font(this.lblDeleteTempFilesInfo.Font.Name, this.lblDeleteTempFilesInfo.Font.Size, FontStyle.Bold) :
                 new Font(this.lblDeleteTempFilesInfo.Font.Name, this.lblDeleteTempFilesInfo.Font.Size, FontStyle.Regular);
-            if (oldFont != this.lblDeleteTempFilesInfo.Font && oldFont != this.lblDeleteTempFilesInfo.Parent.Font) oldFont.Dispose();
+            DisposeReplacedFont(this.lblDeleteTempFilesInfo, oldFont);
             this.lblDeleteTempInternetFilesInfo.Text = DeleteInternetFiles.Instance.NavigationControl.StatusString;
 
             oldFont = this.lblDeleteTempInternetFilesInfo.Font;
             this.lblDeleteTempInternetFilesInfo.Font = DeleteInternetFiles.Instance.NavigationControl.StatusStringIsBold ?
                new Font(this.lblDeleteTempInternetFilesInfo.Font.Name, this.lblDeleteTempInternetFilesInfo.Font.Size, FontStyle.Bold) :
                new Font(this.lblDeleteTempInternetFilesInfo.Font.Name, this.lblDeleteTempInternetFilesInfo.Font.Size, FontStyle.Regular);
-            if (oldFont != this.lblDeleteTempInternetFilesInfo.Font && oldFont != this.lblDeleteTempInternetFilesInfo.Parent.Font) oldFont.Dispose();
+            DisposeReplacedFont(this.lblDeleteTempInternetFilesInfo, oldFont);
 
             this.lblWipePartitionInfo.Text = DiskErase.Instance.NavigationControl.StatusString;
 
@@ -318,7 +317,7 @@ namespace QUALERIO.Controls
             this.lblWipePartitionInfo.Font = DiskErase.Instance.NavigationControl.StatusStringIsBold ?
                new Font(this.lblWipePartitionInfo.Font.Name, this.lblWipePartitionInfo.Font.Size, FontStyle.Bold) :
                new Font(this.lblWipePartitionInfo.Font.Name, this.lblWipePartitionInfo.Font.Size, FontStyle.Regular);
-            if (oldFont != this.lblWipePartitionInfo.Font && oldFont != this.lblWipePartitionInfo.Parent.Font) oldFont.Dispose();
+            DisposeReplacedFont(this.lblWipePartitionInfo, oldFont);
 
 
             this.lblTotalEraseInfo.Text = TotalErase.Instance.NavigationControl.StatusString;
@@ -327,7 +326,7 @@ namespace QUALERIO.Controls
             this.lblTotalEraseInfo.Font = TotalErase.Instance.NavigationControl.StatusStringIsBold ?
               new Font(this.lblTotalEraseInfo.Font.Name, this.lblTotalEraseInfo.Font.Size, FontStyle.Bold) :
               new Font(this.lblTotalEraseInfo.Font.Name, this.lblTotalEraseInfo.Font.Size, FontStyle.Regular);
-            if (oldFont != this.lblTotalEraseInfo.Font && oldFont != this.lblTotalEraseInfo.Parent.Font) oldFont.Dispose();
+            DisposeReplacedFont(this.lblTotalEraseInfo, oldFont);
 
             // The last analysis time is re-read here, so a language change reformats it as well.
             this.lblLastExecution.Text = GetLastAnalysisDateString();
@@ -363,6 +362,15 @@ namespace QUALERIO.Controls
             // This method also refreshes the execute button, so every enable or disable pass
             // re-evaluates the queue count.
             this.SetVisibleExecutionButtons();
+        }
+
+        /// <summary>
+        /// Disposes the font a refresh replaced, unless the label kept it or shares it with its
+        /// parent, as before its first refresh.
+        /// </summary>
+        private static void DisposeReplacedFont(Label label, Font oldFont)
+        {
+            if (oldFont != label.Font && oldFont != label.Parent.Font) oldFont.Dispose();
         }
 
         /// <summary>
