@@ -109,8 +109,7 @@ namespace EllaTro
                 // Clearing the resolver stops the reader from fetching external DTDs or entities
                 // referenced by the report.
                 xtr.XmlResolver = null;
-                XmlReport report = (XmlReport)serializer.Deserialize(xtr);
-                return report;
+                return (XmlReport)serializer.Deserialize(xtr);
             }
             finally
             {
@@ -137,10 +136,10 @@ namespace EllaTro
 
             // Reports are decoded with the system ANSI code page; files saved in another encoding
             // may lose characters.
-            using (TextReader tw = new StreamReader(pathToReadFrom, Encoding.Default))
+            using (TextReader reader = new StreamReader(pathToReadFrom, Encoding.Default))
             {
-                stringRepresentationOfFile = tw.ReadToEnd();
-                tw.Close();
+                stringRepresentationOfFile = reader.ReadToEnd();
+                reader.Close();
             }
 
             return stringRepresentationOfFile;
