@@ -21,8 +21,7 @@ namespace QUALERIO.Controls
     {
         /// <summary>
         /// Column layout: 0 icon, 1 disk type, 2 name, 3 file system, 4 size, 5 checkbox, 6
-        /// comment, 7 object type, 8 disk id, 9 disk type. Some methods still use the raw numbers
-        /// 5, 7 and 8, so moving a column means updating both the constants and those literals.
+        /// comment, 7 object type, 8 disk id, 9 disk type.
         /// </summary>
         private const int CheckBoxCol = 5;
         private const int DiskIdCol = 8;
@@ -186,19 +185,19 @@ namespace QUALERIO.Controls
                 {
                     // None removes the checkbox, which is how disabled rows are recognised later
                     // (RowIsDisabled, GetParentRow).
-                    gridDrives.SetCellCheck(newRowIndex, 5, CheckEnum.None);
+                    gridDrives.SetCellCheck(newRowIndex, CheckBoxCol, CheckEnum.None);
                     gridDrives.Rows[newRowIndex].AllowEditing = false;
                 }
                 else
                 {
-                    gridDrives.SetCellCheck(newRowIndex, 5, CheckEnum.TSUnchecked);
+                    gridDrives.SetCellCheck(newRowIndex, CheckBoxCol, CheckEnum.TSUnchecked);
                     gridDrives.Rows[newRowIndex].AllowEditing = true;
                 }
 
                 gridDrives[newRowIndex, 6] = driveRow.CommentText;
-                gridDrives[newRowIndex, 7] = driveRow.ObjectType;
-                gridDrives[newRowIndex, 8] = driveRow.DiskId;
-                gridDrives[newRowIndex, 9] = driveRow.DiskType;
+                gridDrives[newRowIndex, ObjectTypeCol] = driveRow.ObjectType;
+                gridDrives[newRowIndex, DiskIdCol] = driveRow.DiskId;
+                gridDrives[newRowIndex, DiskTypeCol] = driveRow.DiskType;
 
                 gridDrives.Rows[newRowIndex].UserData = driveRow;
 
@@ -260,9 +259,9 @@ namespace QUALERIO.Controls
                 gridDrives[newRowIndex, 2] = volumeRow.ObjectName;
                 gridDrives[newRowIndex, 3] = volumeRow.FileSystem;
                 gridDrives[newRowIndex, 4] = Helper.GetReadableFileSize(volumeRow.Size);
-                gridDrives[newRowIndex, 7] = volumeRow.ObjectType;
-                gridDrives[newRowIndex, 8] = volumeRow.DiskId;
-                gridDrives[newRowIndex, 9] = volumeRow.DiskType;
+                gridDrives[newRowIndex, ObjectTypeCol] = volumeRow.ObjectType;
+                gridDrives[newRowIndex, DiskIdCol] = volumeRow.DiskId;
+                gridDrives[newRowIndex, DiskTypeCol] = volumeRow.DiskType;
 
                 if (_controlUsageMode == ControlUsageMode.DiskErase && (volumeRow.IsSystemDrive || volumeRow.IsActiv || volumeRow.IsPageFileDrive))
                 {
@@ -274,7 +273,7 @@ namespace QUALERIO.Controls
                 // comment from above.
                 if (volumeRow.ObjectIsDisabled)
                 {
-                    gridDrives.SetCellCheck(newRowIndex, 5, CheckEnum.None);
+                    gridDrives.SetCellCheck(newRowIndex, CheckBoxCol, CheckEnum.None);
                     gridDrives.Rows[newRowIndex].AllowEditing = false;
                
                     if((volumeRow.IsUneraseable || volumeRow.DiskType == XmlDiskType.SSD) && UsageMode == ControlUsageMode.DiskErase)
@@ -285,7 +284,7 @@ namespace QUALERIO.Controls
                 }
                 else
                 {
-                    gridDrives.SetCellCheck(newRowIndex, 5, CheckEnum.TSUnchecked);
+                    gridDrives.SetCellCheck(newRowIndex, CheckBoxCol, CheckEnum.TSUnchecked);
                     gridDrives.Rows[newRowIndex].AllowEditing = true;
                 }
 
@@ -339,9 +338,9 @@ namespace QUALERIO.Controls
             int checkedChildRowsCount = 0;
             for (int i = 1; i < gridDrives.Rows.Count; ++i)
             {
-                // Level > 0 stands for "partition" here, while other methods test column 7
+                // Level > 0 stands for "partition" here, while other methods test ObjectTypeCol
                 // instead.
-                if (gridDrives.Rows[i].Node.Level > 0 && RowIsChecked(gridDrives.Rows[i].Index) && (int)gridDrives.Rows[i][8] == diskId)
+                if (gridDrives.Rows[i].Node.Level > 0 && RowIsChecked(gridDrives.Rows[i].Index) && (int)gridDrives.Rows[i][DiskIdCol] == diskId)
                 {
                     checkedChildRowsCount++;
                 }
@@ -428,7 +427,7 @@ namespace QUALERIO.Controls
                 if (gridDrive.Index < 1)
                     continue;
 
-                if((int) gridDrive[DiskIdCol] == diskId && gridDrive[ObjectTypeCol].Equals(XmlFileSystemObjectType.Disk) && gridDrives.GetCellCheck(gridDrive.Index, 5) != CheckEnum.None)
+                if((int) gridDrive[DiskIdCol] == diskId && gridDrive[ObjectTypeCol].Equals(XmlFileSystemObjectType.Disk) && gridDrives.GetCellCheck(gridDrive.Index, CheckBoxCol) != CheckEnum.None)
                 {
                     return gridDrive;
                 }
@@ -468,20 +467,20 @@ namespace QUALERIO.Controls
         /// </summary>
         void SelectCheckboxesAfterEdit(int rowIndex, bool alsoSelectOtherSpannedRegionId)
         {
-            if (gridDrives[rowIndex, 7].Equals(XmlFileSystemObjectType.Disk))
+            if (gridDrives[rowIndex, ObjectTypeCol].Equals(XmlFileSystemObjectType.Disk))
             {
                 // Clicking a three-state box can land on grayed; a disk click is treated as "check
                 // all".
-                if (gridDrives.GetCellCheck(rowIndex, 5) == CheckEnum.TSGrayed)
-                    gridDrives.SetCellCheck(rowIndex, 5, CheckEnum.TSChecked);
+                if (gridDrives.GetCellCheck(rowIndex, CheckBoxCol) == CheckEnum.TSGrayed)
+                    gridDrives.SetCellCheck(rowIndex, CheckBoxCol, CheckEnum.TSChecked);
 
-                CheckEnum diskState = gridDrives.GetCellCheck(rowIndex, 5);
-                foreach (Row childRow in ChildRows((int)gridDrives[rowIndex, 8]))
+                CheckEnum diskState = gridDrives.GetCellCheck(rowIndex, CheckBoxCol);
+                foreach (Row childRow in ChildRows((int)gridDrives[rowIndex, DiskIdCol]))
                 {
                     if(RowIsDisabled(childRow.Index))
                         continue;
 
-                    gridDrives.SetCellCheck(childRow.Index, 5, diskState);
+                    gridDrives.SetCellCheck(childRow.Index, CheckBoxCol, diskState);
                     var xmlFsoRow = (XmlFileSystemObject)gridDrives.Rows[childRow.Index].UserData;
 
                     if (RowIsChecked(childRow.Index))
@@ -504,7 +503,7 @@ namespace QUALERIO.Controls
                 if (alsoSelectOtherSpannedRegionId)
                     SelectSpannedRegions(rowIndex, xmlFsoRow);
 
-                Row parentRow = GetParentRow((int)gridDrives[rowIndex, 8]);
+                Row parentRow = GetParentRow((int)gridDrives[rowIndex, DiskIdCol]);
 
                 SelectDeSelectParentRowOfRegion(rowIndex, parentRow);
             }
@@ -514,16 +513,16 @@ namespace QUALERIO.Controls
         {
             if(parentRow != null && !RowIsDisabled(parentRow.Index) && RowIsChecked(rowIndex))
             {
-                if (AllRegionsOfDiskSelected((int)parentRow[8]))
-                    gridDrives.SetCellCheck(parentRow.Index, 5, CheckEnum.TSChecked);
+                if (AllRegionsOfDiskSelected((int)parentRow[DiskIdCol]))
+                    gridDrives.SetCellCheck(parentRow.Index, CheckBoxCol, CheckEnum.TSChecked);
                 else
-                    gridDrives.SetCellCheck(parentRow.Index, 5, CheckEnum.TSGrayed);
+                    gridDrives.SetCellCheck(parentRow.Index, CheckBoxCol, CheckEnum.TSGrayed);
             }
             else if (parentRow != null && !RowIsDisabled(parentRow.Index) && !RowIsChecked(rowIndex))
             {
                 // After a partition is unchecked, the disk stays grayed if any other partition is
                 // still checked. Example: two of three checked, one unchecked → grayed.
-                gridDrives.SetCellCheck(parentRow.Index, 5, GetCheckedChildRowsCount((int)gridDrives[parentRow.Index, 8]) > 0 ? 
+                gridDrives.SetCellCheck(parentRow.Index, CheckBoxCol, GetCheckedChildRowsCount((int)gridDrives[parentRow.Index, DiskIdCol]) > 0 ? 
                     CheckEnum.TSGrayed : CheckEnum.TSUnchecked);
             }
         }
@@ -536,9 +535,9 @@ namespace QUALERIO.Controls
                     continue;
 
                 if (RowIsChecked(childRow.Index))
-                    gridDrives.SetCellCheck(spannedRow.Index, 5, CheckEnum.TSChecked);
+                    gridDrives.SetCellCheck(spannedRow.Index, CheckBoxCol, CheckEnum.TSChecked);
                 else
-                    gridDrives.SetCellCheck(spannedRow.Index, 5, CheckEnum.TSUnchecked);
+                    gridDrives.SetCellCheck(spannedRow.Index, CheckBoxCol, CheckEnum.TSUnchecked);
 
                 SelectCheckboxesAfterEdit(spannedRow.Index, false);
             }
@@ -552,9 +551,9 @@ namespace QUALERIO.Controls
                     continue;
 
                 if (RowIsChecked(rowIndex))
-                    gridDrives.SetCellCheck(spannedRow.Index, 5, CheckEnum.TSChecked);
+                    gridDrives.SetCellCheck(spannedRow.Index, CheckBoxCol, CheckEnum.TSChecked);
                 else
-                    gridDrives.SetCellCheck(spannedRow.Index, 5, CheckEnum.TSUnchecked);
+                    gridDrives.SetCellCheck(spannedRow.Index, CheckBoxCol, CheckEnum.TSUnchecked);
 
                 SelectCheckboxesAfterEdit(spannedRow.Index, false);
             }
@@ -626,7 +625,7 @@ namespace QUALERIO.Controls
             }
             // On "No" the row is unchecked and the change is propagated again, reverting spanned
             // regions and updating the parent disk.
-            gridDrives.SetCellCheck(rowIndex, 5, CheckEnum.TSUnchecked);
+            gridDrives.SetCellCheck(rowIndex, CheckBoxCol, CheckEnum.TSUnchecked);
             SelectCheckboxesAfterEdit(rowIndex, true);
         }              
 
