@@ -79,9 +79,9 @@ namespace QUALERIO.Controls
 
             // The icon bitmaps are loaded only when DesignMode is false.
             if (DesignMode) return;
-            openReportToolStripMenuItem.Image = (Image)AdditionalResources.GetBitmap(ImageResourceNames.Report_16);
-            this.deleteReportSaveToolStripMenuItem.Image = (Image)AdditionalResources.GetBitmap(ImageResourceNames.ReportsDelete_16);
-            pctWaitLoading.Image = (Image) AdditionalResources.GetBitmap(ImageResourceNames.WaitGif_32);
+            openReportToolStripMenuItem.Image = AdditionalResources.GetBitmap(ImageResourceNames.Report_16);
+            this.deleteReportSaveToolStripMenuItem.Image = AdditionalResources.GetBitmap(ImageResourceNames.ReportsDelete_16);
+            pctWaitLoading.Image = AdditionalResources.GetBitmap(ImageResourceNames.WaitGif_32);
         }
 
 

@@ -43,7 +43,7 @@ namespace QUALERIO.Controls
             if (System.ComponentModel.LicenseManager.UsageMode == System.ComponentModel.LicenseUsageMode.Designtime)
                 return;
             
-            _pctBoxRight.Image = (Image)Function.AdditionalResources.GetBitmap(ImageResourceNames.MenuCollapseArrowOpen);
+            _pctBoxRight.Image = Function.AdditionalResources.GetBitmap(ImageResourceNames.MenuCollapseArrowOpen);
             _pctBoxRight.Width = _pctBoxRight.Image.Size.Width;
             _pctBoxRight.Height = _pctBoxRight.Image.Size.Height;
             // Goes through the null branch so the left box starts hidden and moved out of view.

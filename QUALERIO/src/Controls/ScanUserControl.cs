@@ -90,7 +90,7 @@ namespace QUALERIO.Controls
 		    // An empty link area stops stray link text from being clickable while progress text
 		    // replaces the hint.
 		    lblHint.LinkArea = new LinkArea(0, 0);
-		    pctBeam.BackgroundImage = (Image)AdditionalResources.GetBitmap(ImageResourceNames.Balken_DoAnalyse);
+		    pctBeam.BackgroundImage = AdditionalResources.GetBitmap(ImageResourceNames.Balken_DoAnalyse);
 		    panelContent.BorderColor = Color.FromArgb(169, 169, 169);
 		    panelContent.Refresh();
 		    pctBeam.BackgroundImageLayout = ImageLayout.Stretch;
@@ -178,7 +178,7 @@ namespace QUALERIO.Controls
 		    toolTipPanelUserControl1.Visible = false;
 
             lblCurrentObject.Visible = false;
-            pctOptions.Image = (Image)AdditionalResources.GetBitmap(ImageResourceNames.Analyseoptionen_16);
+            pctOptions.Image = AdditionalResources.GetBitmap(ImageResourceNames.Analyseoptionen_16);
 		    progressBar1.Visible = false;
 
 			SwitchToState((Analyser.AnalyserState) SettingsClass.LastAnalysisState,
@@ -189,7 +189,7 @@ namespace QUALERIO.Controls
 		    lblPWDeleteOn.Enabled = lblPWDeleteOn.Visible;
             lblPWDeleteOn.Text = SettingsClass.AnalysePasswordAndFormularFiles ? Strings.PasswordIncluded : Strings.PasswordExcluded;
 
-            pctErrorImage.Image = (Image)AdditionalResources.GetBitmap(ImageResourceNames.Warning_16);
+            pctErrorImage.Image = AdditionalResources.GetBitmap(ImageResourceNames.Warning_16);
 		}
 
 		/// <summary>The analysis /analyse asks for; the main window starts it once the registration check has passed.</summary>
@@ -367,43 +367,43 @@ namespace QUALERIO.Controls
 				newAnalyserState == Analyser.AnalyserState.NotCleanedSinceLastAnalyze ||
 				newAnalyserState == Analyser.AnalyserState.OptionHasChanged)
 			{
-                pctBarometer.Image = (Image)AdditionalResources.GetBitmap(ImageResourceNames.Barometer_NoAnalyse);
-                pctBeam.BackgroundImage = (Image)AdditionalResources.GetBitmap(ImageResourceNames.Balken_NoAnalyse);
+                pctBarometer.Image = AdditionalResources.GetBitmap(ImageResourceNames.Barometer_NoAnalyse);
+                pctBeam.BackgroundImage = AdditionalResources.GetBitmap(ImageResourceNames.Balken_NoAnalyse);
 			    panelContent.BorderColor = Color.FromArgb(163, 162, 70);
 			}
 
 			if (newAnalyserState == Analyser.AnalyserState.CompleteSuccessful)
 			{
-                pctBarometer.Image = (Image)AdditionalResources.GetBitmap(ImageResourceNames.Barometer_WarningLevelZero);
-                pctBeam.BackgroundImage = (Image)AdditionalResources.GetBitmap(ImageResourceNames.Balken_WarningLevelZero);
+                pctBarometer.Image = AdditionalResources.GetBitmap(ImageResourceNames.Barometer_WarningLevelZero);
+                pctBeam.BackgroundImage = AdditionalResources.GetBitmap(ImageResourceNames.Balken_WarningLevelZero);
 			    panelContent.BorderColor = Color.FromArgb(95, 194, 70);
             }
 
 			if (newAnalyserState == Analyser.AnalyserState.WarningLevelZero)
 			{
-                pctBarometer.Image = (Image)AdditionalResources.GetBitmap(ImageResourceNames.Barometer_WarningLevelOne);
-                pctBeam.BackgroundImage = (Image)AdditionalResources.GetBitmap(ImageResourceNames.Balken_WarningLevelOne);
+                pctBarometer.Image = AdditionalResources.GetBitmap(ImageResourceNames.Barometer_WarningLevelOne);
+                pctBeam.BackgroundImage = AdditionalResources.GetBitmap(ImageResourceNames.Balken_WarningLevelOne);
 			    panelContent.BorderColor = Color.FromArgb(134, 174, 70);
             }
 
 			if (newAnalyserState == Analyser.AnalyserState.WarningLevelOne)
 			{
-                pctBarometer.Image = (Image)AdditionalResources.GetBitmap(ImageResourceNames.Barometer_WarningLevelTwo);
-                pctBeam.BackgroundImage = (Image)AdditionalResources.GetBitmap(ImageResourceNames.Balken_WarningLevelTwo);
+                pctBarometer.Image = AdditionalResources.GetBitmap(ImageResourceNames.Barometer_WarningLevelTwo);
+                pctBeam.BackgroundImage = AdditionalResources.GetBitmap(ImageResourceNames.Balken_WarningLevelTwo);
 			    panelContent.BorderColor = Color.FromArgb(163, 162, 70);
             }
 
 			if (newAnalyserState == Analyser.AnalyserState.WarningLevelTwo)
 			{
-                pctBarometer.Image = (Image)AdditionalResources.GetBitmap(ImageResourceNames.Barometer_WarningLevelThree);
-                pctBeam.BackgroundImage = (Image)AdditionalResources.GetBitmap(ImageResourceNames.Balken_WarningLevelThree);
+                pctBarometer.Image = AdditionalResources.GetBitmap(ImageResourceNames.Barometer_WarningLevelThree);
+                pctBeam.BackgroundImage = AdditionalResources.GetBitmap(ImageResourceNames.Balken_WarningLevelThree);
 			    panelContent.BorderColor = Color.FromArgb(194, 149, 70);
             }
 
 			if (newAnalyserState == Analyser.AnalyserState.WarningLevelThree)
 			{
-                pctBarometer.Image = (Image)AdditionalResources.GetBitmap(ImageResourceNames.Barometer_WarningLevelFour);
-                pctBeam.BackgroundImage = (Image)AdditionalResources.GetBitmap(ImageResourceNames.Balken_WarningLevelFour);
+                pctBarometer.Image = AdditionalResources.GetBitmap(ImageResourceNames.Barometer_WarningLevelFour);
+                pctBeam.BackgroundImage = AdditionalResources.GetBitmap(ImageResourceNames.Balken_WarningLevelFour);
 			    panelContent.BorderColor = Color.FromArgb(194, 84, 70);
             }
 		}

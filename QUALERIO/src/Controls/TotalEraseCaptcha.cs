@@ -29,7 +29,7 @@ namespace QUALERIO.Controls {
             this.lblCaptchaText.Text = _captcha;
             this.SetEnableCaptchaButton();
             this.pictureBox1.Image =
-                (Image)Function.AdditionalResources.GetBitmap(Properties.ImageResourceNames.ComputerDelete_32);
+                Function.AdditionalResources.GetBitmap(Properties.ImageResourceNames.ComputerDelete_32);
         }
 
         private static string RandomString(int size) {
