@@ -265,7 +265,7 @@ namespace QUALERIO
             NativeMethods.EAL.DeinitEal();
 
             // When maximized or minimized, Size is not the normal size, so RestoreBounds is saved
-            // instead. That way the next start at line 261 restores a normal window.
+            // instead. That way the next start restores a normal window.
             SettingsClassGUI.MainFormSize = (WindowState == FormWindowState.Normal) ? Size : RestoreBounds.Size;
             SettingsClassGUI.MainFormMaximized = (WindowState == FormWindowState.Maximized);
 
@@ -326,7 +326,7 @@ namespace QUALERIO
                 DeleteSE4Reports();
             }
 
-            // Clicks are not wired for BlueCon at line 251, and the button is also shown disabled.
+            // Clicks are not wired for BlueCon above, and the button is also shown disabled.
             if (Helper.AmIBlueCon()) btnUpdate.Enabled = false;
         }
 

@@ -6,7 +6,7 @@ namespace QUALERIO.Function
 
     /// <summary>
     /// Looks up pictures by the manifest names that ImageResourceNames holds, and strings by key in
-    /// the resources of 003 (the designer half of this class).
+    /// the resources of the designer half of this class.
     /// </summary>
     internal partial class AdditionalResources
     {

@@ -8,7 +8,7 @@ namespace QUALERIO.Function
 
     /// <summary>
     /// Product data, paths and the values the command line sets. The product strings come from
-    /// AdditionalResources (003).
+    /// AdditionalResources.
     /// </summary>
     public static class Constants
     {

@@ -13,7 +13,7 @@ namespace QUALERIO.Function.Reports
     using ReportStatus = QUALERIO.Xml.XmlReportStatus;
 
     /// <summary>
-    /// The report of a run, kept in the report classes of 001 (EllaTro.XmlReport) and saved as the
+    /// The report of a run, kept in the converter's report classes (EllaTro.XmlReport) and saved as the
     /// converter saves old reports: the three metadata comments, then the page its stylesheet makes.
     /// </summary>
     internal class EngineReport
