@@ -100,11 +100,11 @@ namespace QUALERIO.Controls
 
         public void Save()
         {
-            // to start a new analysis with -3
+            // to start a new analysis with OptionHasChanged
             if (IsDirty)
             {
                 // This must run before IsDirty is cleared at the end of Save.
-                SettingsClass.LastAnalysisState = -3;
+                SettingsClass.LastAnalysisState = (int)Analyser.AnalyserState.OptionHasChanged;
             }
 
             SettingsClass.AnalyseForUndeletedWindowsAndAppFiles = chkAnalyzeForUndeletedWindowsFiles.Checked;

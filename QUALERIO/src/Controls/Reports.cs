@@ -169,19 +169,19 @@ namespace QUALERIO.Controls
             IntPtr pHandle = GetCurrentProcess();
             try
             {
-                ReportView reportView1;
+                ReportView reportView;
                 // A failure other than ObjectDisposedException gets exactly one more attempt. If
                 // that also fails, a message is shown.
                 try { 
-                    using (reportView1 = new ReportView(xmlReportLite.FileName, xmlReportLite.IsAnalyse))
-                        reportView1.ShowDialog();
+                    using (reportView = new ReportView(xmlReportLite.FileName, xmlReportLite.IsAnalyse))
+                        reportView.ShowDialog();
                 }
                 catch (ObjectDisposedException exObject) { LogClass.LogException(exObject); }
                 catch (Exception exception) {
                     LogClass.LogException(exception);
                     try { 
-                        using (reportView1 = new ReportView(xmlReportLite.FileName, xmlReportLite.IsAnalyse))
-                            reportView1.ShowDialog();
+                        using (reportView = new ReportView(xmlReportLite.FileName, xmlReportLite.IsAnalyse))
+                            reportView.ShowDialog();
                     }
                     catch (Exception retryException) { 
                         LogClass.LogException(retryException);
@@ -328,28 +328,27 @@ namespace QUALERIO.Controls
 
             public int Compare(object x, object y)
             {
-                DataGridViewRow DataGridViewRow1 = (DataGridViewRow)x;
-                DataGridViewRow DataGridViewRow2 = (DataGridViewRow)y;
+                DataGridViewRow row1 = (DataGridViewRow)x;
+                DataGridViewRow row2 = (DataGridViewRow)y;
 
                 DateTime dt1 = DateTime.MinValue;
                 DateTime dt2 = DateTime.MinValue;
                 // If parsing throws, a date not yet parsed stays DateTime.MinValue and sorts as
                 // the earliest.
                 try { 
-                    dt1 = DateTime.Parse(DataGridViewRow1.Cells[DateColumnIndex].Value.ToString());
-                    dt2 = DateTime.Parse(DataGridViewRow2.Cells[DateColumnIndex].Value.ToString());
+                    dt1 = DateTime.Parse(row1.Cells[DateColumnIndex].Value.ToString());
+                    dt2 = DateTime.Parse(row2.Cells[DateColumnIndex].Value.ToString());
                 }
                 catch (Exception){}
-                int returnVal = DateTime.Compare(dt1, dt2);
-                return returnVal * _sortOrderModifier;
+                return DateTime.Compare(dt1, dt2) * _sortOrderModifier;
             }
         }
 
         private void gridReports_KeyUp(object sender, KeyEventArgs e)
         {
-            // 93 is Keys.Apps, the context menu key. The menu opens 10 pixels inside the first
+            // Keys.Apps is the context menu key. The menu opens 10 pixels inside the first
             // selected row.
-            if (e.KeyValue != 93 || gridReports.SelectedRows.Count < 1)
+            if (e.KeyValue != (int)Keys.Apps || gridReports.SelectedRows.Count < 1)
                 return;
 
             contextMenuStrip1.Show((Control)sender, gridReports.GetRowDisplayRectangle(gridReports.SelectedRows[0].Index, false).X + 10, gridReports.GetRowDisplayRectangle(gridReports.SelectedRows[0].Index, false).Y + 10);
@@ -492,7 +491,7 @@ namespace QUALERIO.Controls
                     _imgCell.Value = AdditionalResources.GetBitmap(ImageResourceNames.ReportError_16);
 
                 Cells.Add(_imgCell);
-                DataGridViewTextBoxCell testCell = new DataGridViewTextBoxCell();
+                DataGridViewTextBoxCell tasksCell = new DataGridViewTextBoxCell();
                 if (!_report.IsAnalyse)
                 {
                     string tasks = string.Empty;
@@ -509,14 +508,14 @@ namespace QUALERIO.Controls
                             tasks = tasks.Remove(0, 2);
                         }
                     }
-                    testCell.Value = tasks;
+                    tasksCell.Value = tasks;
                 }
                 else
                 {
-                    testCell.Value = Strings.Analyse;
+                    tasksCell.Value = Strings.Analyse;
                 }
 
-                Cells.Add(testCell);
+                Cells.Add(tasksCell);
                 // The displayed date uses the short date and short time patterns of the current
                 // culture.
                 DataGridViewTextBoxCell dateCell = new DataGridViewTextBoxCell { Value = report.CreationDate.ToString(CultureInfo.CurrentCulture.DateTimeFormat.ShortDatePattern + " " + CultureInfo.CurrentCulture.DateTimeFormat.ShortTimePattern) };

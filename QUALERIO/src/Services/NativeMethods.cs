@@ -69,18 +69,18 @@ namespace QUALERIO.Services
             {
                 // The mask is put back with EM_SETEVENTMASK (1093) before painting is turned back
                 // on.
-                NativeMethods.SendMessage(control.Handle, 1093, 0, eventPtr);
+                NativeMethods.SendMessage(control.Handle, EM_SETEVENTMASK, 0, eventPtr);
                 // WM_SETREDRAW (11) with 1 only allows painting again. Invalidate and Refresh are
                 // needed to show changes made while painting was off.
-                NativeMethods.SendMessage(control.Handle, 11, 1, IntPtr.Zero);
+                NativeMethods.SendMessage(control.Handle, WM_SETREDRAW, 1, IntPtr.Zero);
                 control.Invalidate();
                 control.Refresh();
                 return;
             }
-            NativeMethods.SendMessage(control.Handle, 11, 0, IntPtr.Zero);
+            NativeMethods.SendMessage(control.Handle, WM_SETREDRAW, 0, IntPtr.Zero);
             // EM_GETEVENTMASK (1083) returns the current mask. It is kept for the matching true
             // call.
-            eventPtr = NativeMethods.SendMessage(control.Handle, 1083, 0, IntPtr.Zero);
+            eventPtr = NativeMethods.SendMessage(control.Handle, EM_GETEVENTMASK, 0, IntPtr.Zero);
         }
 
         /// <summary>
@@ -91,10 +91,10 @@ namespace QUALERIO.Services
         {
             // The shell uses this size to bound what it writes into the struct, so it must be the
             // marshalled size.
-            int flag = (int)Marshal.SizeOf(typeof(NativeMethods.SHFILEINFO));
-            NativeMethods.SHFILEINFO sHFILEINFO = new NativeMethods.SHFILEINFO();
-            NativeMethods.SHGetFileInfo(filename, 0, out sHFILEINFO, (uint)flag, NativeMethods.SHGFI.TypeName);
-            return sHFILEINFO.szTypeName;
+            int fileInfoSize = Marshal.SizeOf(typeof(NativeMethods.SHFILEINFO));
+            NativeMethods.SHFILEINFO fileInfo = new NativeMethods.SHFILEINFO();
+            NativeMethods.SHGetFileInfo(filename, 0, out fileInfo, (uint)fileInfoSize, NativeMethods.SHGFI.TypeName);
+            return fileInfo.szTypeName;
         }
 
         /// <summary>
@@ -103,9 +103,9 @@ namespace QUALERIO.Services
         /// </summary>
         public static bool WELDAREX_OpenHelp(string sProductName, string sLanguage, int nMajorBuildNr, int nMinorBuildNr)
         {
-            string str = "";
-            string str1 = "";
-            string str2 = "";
+            string helpKeyPath = "";
+            string helpApp = "";
+            string helpAppArgs = "";
             if (string.IsNullOrEmpty(sProductName) || string.IsNullOrEmpty(sLanguage) || nMajorBuildNr < 0 || nMinorBuildNr < 0)
             {
                 return false;
@@ -113,31 +113,31 @@ namespace QUALERIO.Services
             // Example: product "P", build 4.2 and language "de" give HKEY_LOCAL_MACHINE\<help
             // base>\P\4.2\de. GetValue needs the hive prefix. A missing key gives null, and "as
             // string" turns a non-string value into null.
-            str = string.Format("HKEY_LOCAL_MACHINE\\{0}\\{1}\\{2}.{3}\\{4}", new object[] { @"SOFTWARE\ALRITRA\HelpSystem", sProductName, nMajorBuildNr, nMinorBuildNr, sLanguage });
-            str1 = Microsoft.Win32.Registry.GetValue(str, "HelpApp", "") as string;
-            if (string.IsNullOrEmpty(str1))
+            helpKeyPath = string.Format("HKEY_LOCAL_MACHINE\\{0}\\{1}\\{2}.{3}\\{4}", new object[] { @"SOFTWARE\ALRITRA\HelpSystem", sProductName, nMajorBuildNr, nMinorBuildNr, sLanguage });
+            helpApp = Microsoft.Win32.Registry.GetValue(helpKeyPath, "HelpApp", "") as string;
+            if (string.IsNullOrEmpty(helpApp))
             {
                 return false;
             }
-            str2 = Microsoft.Win32.Registry.GetValue(str, "HelpAppArgs", "") as string;
-            if (string.IsNullOrEmpty(str2))
+            helpAppArgs = Microsoft.Win32.Registry.GetValue(helpKeyPath, "HelpAppArgs", "") as string;
+            if (string.IsNullOrEmpty(helpAppArgs))
             {
                 return false;
             }
-            NativeMethods.SHELLEXECUTEINFO wrapper = new NativeMethods.SHELLEXECUTEINFO();
+            NativeMethods.SHELLEXECUTEINFO shellExecuteInfo = new NativeMethods.SHELLEXECUTEINFO();
             // cbSize must be set to the marshalled size before the call.
-            wrapper.cbSize = System.Runtime.InteropServices.Marshal.SizeOf(wrapper);
+            shellExecuteInfo.cbSize = System.Runtime.InteropServices.Marshal.SizeOf(shellExecuteInfo);
             // "runas" asks for elevation. If the user declines the prompt, ShellExecuteEx returns
             // false.
-            wrapper.lpVerb = "runas";
-            wrapper.lpFile = str1;
-            wrapper.lpParameters = str2;
-            wrapper.nShow = 1;
+            shellExecuteInfo.lpVerb = "runas";
+            shellExecuteInfo.lpFile = helpApp;
+            shellExecuteInfo.lpParameters = helpAppArgs;
+            shellExecuteInfo.nShow = 1;
             // 64 is SEE_MASK_NOCLOSEPROCESS, so hProcess is filled in. nShow 1 is SW_SHOWNORMAL.
-            wrapper.fMask = 64u;
-            bool started = NativeMethods.ShellExecuteEx(ref wrapper);
+            shellExecuteInfo.fMask = 64u;
+            bool started = NativeMethods.ShellExecuteEx(ref shellExecuteInfo);
             // The process handle is not kept, so it is closed at once.
-            if (wrapper.hProcess != IntPtr.Zero) CloseHandle(wrapper.hProcess);
+            if (shellExecuteInfo.hProcess != IntPtr.Zero) CloseHandle(shellExecuteInfo.hProcess);
             return started;
         }
 
