@@ -104,7 +104,7 @@ namespace QUALERIO.Controls
 
             var items = DiskErase.Instance.UserSelectedFileSystemObjects;
 
-            bool hardDisk = false, solidState = false;
+            bool solidState = false, hardDisk = false;
             int itemCount;
 
             // A disk-erase selection takes precedence over a free-space selection. When neither
@@ -131,18 +131,18 @@ namespace QUALERIO.Controls
             { 
                 if (items[i].DiskType == XmlDiskType.HardDisk)
                 {
-                    solidState = true;
+                    hardDisk = true;
                 }
 
                 if (items[i].DiskType == XmlDiskType.SolidState)
                 {
-                    hardDisk = true;
+                    solidState = true;
                 }
             }
 
             // In this branch the slider and its labels are disabled, the selection is forced to
             // Ulffberg2Round and the SSD notice with its help link is shown.
-            if (!solidState && hardDisk)
+            if (!hardDisk && solidState)
             {
                 MethodList.Add(new TMethod(ESafeEraseMethode.DoDNASOneRound));
                 MethodList.Add(new TMethod(ESafeEraseMethode.Ulffberg2Round));
@@ -166,7 +166,7 @@ namespace QUALERIO.Controls
 
                 LogClass.WriteToLog("Hinweis für SSD wird angezeigt, Methodenauswahl disabled");
             }
-            else if (solidState && hardDisk)
+            else if (hardDisk && solidState)
             {
                 MethodList.Add(new TMethod(ESafeEraseMethode.DoDNASOneRound));
                 MethodList.Add(new TMethod(ESafeEraseMethode.Ulffberg2Round));
@@ -258,9 +258,9 @@ namespace QUALERIO.Controls
             if (method == null) return 0;
 
             var index = 0;
-            foreach (var enumerator in MethodList)
+            foreach (var listedMethod in MethodList)
             {
-                if (method == enumerator.Method)
+                if (method == listedMethod.Method)
                 {
                     return index;
                 }
