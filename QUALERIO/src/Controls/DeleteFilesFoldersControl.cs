@@ -598,35 +598,35 @@ namespace QUALERIO.Controls
             /// </summary>
             private void AddColumns()
             {
-                DataGridViewCell cell2 = new DataGridViewTextBoxCell
+                DataGridViewCell nameCell = new DataGridViewTextBoxCell
                 {
                     Value = this.FileSystemObjectName,
                     ToolTipText = this.FileSystemObjectName
                 };
-                this.Cells.Add(cell2);
+                this.Cells.Add(nameCell);
 
                 // The size cell shows a readable form of the size, while the exact byte count
                 // stays in FileSystemObjectSize.
-                DataGridViewCell cell3 = new DataGridViewTextBoxCell
+                DataGridViewCell sizeCell = new DataGridViewTextBoxCell
                 {
                     Value = Helper.GetReadableFileSize(this.FileSystemObjectSize),
                     ToolTipText = Helper.GetReadableFileSize(this.FileSystemObjectSize)
                 };
-                this.Cells.Add(cell3);
+                this.Cells.Add(sizeCell);
 
-                DataGridViewCell cell4 = new DataGridViewTextBoxCell
+                DataGridViewCell typeCell = new DataGridViewTextBoxCell
                 {
                     Value = this._fileType,
                     ToolTipText = this._fileType
                 };
-                this.Cells.Add(cell4);
+                this.Cells.Add(typeCell);
 
-                DataGridViewCell cell5 = new DataGridViewTextBoxCell
+                DataGridViewCell pathCell = new DataGridViewTextBoxCell
                 {
                     Value = this.FileSystemObjectPath,
                     ToolTipText = this.FileSystemObjectPath
                 };
-                this.Cells.Add(cell5);
+                this.Cells.Add(pathCell);
             }
         }
     }

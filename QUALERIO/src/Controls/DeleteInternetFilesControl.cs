@@ -45,7 +45,7 @@ namespace QUALERIO.Controls
             get
             {
                 // A disabled task shows its reason in bold instead of a selection count.
-                if (!((Task)DeleteInternetFilesTask.Instance).Enabled)
+                if (!DeleteInternetFilesTask.Instance.Enabled)
                 {
                     this._statusStringIsBold = true;
                     return NavigationActions.DeleteInternetFiles.Instance.EngineTask.ReasonForNotAvailible;
@@ -99,14 +99,14 @@ namespace QUALERIO.Controls
         {
             Cursor.Current = Cursors.WaitCursor;
 
-            bool securelyDeleteErrorMessageToDisplay = false;
+            bool alertIsShown = false;
 
             foreach (Control control in this.panelContent.Controls)
             {
                 SECollapseableProgramPanel collapseableProgramPanel = control as SECollapseableProgramPanel; 
                 if (collapseableProgramPanel == null) continue;
 
-                string canBeSecurelyDeleted = string.Empty;
+                string message = string.Empty;
                 
                 foreach (Task task in NavigationActions.DeleteInternetFiles.Instance.EngineTask.ChildTasks)
                 {
@@ -116,7 +116,7 @@ namespace QUALERIO.Controls
                         if(task.CanBeSecurelyDeleted.CheckResult)
                             TasksToExecute.Add(task);
                         else
-                            canBeSecurelyDeleted = task.CanBeSecurelyDeleted.Message;
+                            message = task.CanBeSecurelyDeleted.Message;
 
                     // Unticked tasks are removed so reapplying drops items queued on an earlier
                     // apply.
@@ -126,10 +126,10 @@ namespace QUALERIO.Controls
 
                 // At most one warning is shown per apply, even if several panels have blocked
                 // items.
-                if (!string.IsNullOrEmpty(canBeSecurelyDeleted) && !securelyDeleteErrorMessageToDisplay)
+                if (!string.IsNullOrEmpty(message) && !alertIsShown)
                 {
-                    securelyDeleteErrorMessageToDisplay = true;
-                    MessageBox.Show(canBeSecurelyDeleted, string.Empty, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    alertIsShown = true;
+                    MessageBox.Show(message, string.Empty, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 }
 
 

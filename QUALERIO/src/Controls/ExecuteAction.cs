@@ -191,8 +191,7 @@ namespace QUALERIO.Controls
         // returns after the first total-erase task, so at most one pair of dialogs is shown.
         using (TotalEraseCaptcha captcha = new TotalEraseCaptcha())
         {
-          DialogResult result = captcha.ShowDialog();
-          return result == DialogResult.OK;
+          return captcha.ShowDialog() == DialogResult.OK;
         }
       }
 
@@ -201,9 +200,8 @@ namespace QUALERIO.Controls
 
     private static bool ShowVistaFreeSpaceWipeWarning()
     {
-      OperatingSystem os = Environment.OSVersion;
       // Windows versions before major 6 skip the free-space warning entirely.
-      if (os.Version.Major < 6)
+      if (Environment.OSVersion.Version.Major < 6)
         return true; // XP
 
       // The warning shows if any free-space task is anything other than exactly one fixed disk

@@ -386,9 +386,7 @@ namespace QUALERIO.Controls
             if (string.IsNullOrEmpty(progress.DataGridLogMessage)) return;
             var newRowStatus = progress.DataGridNextRowIsNewRow ? TaskStatus.Finished : TaskStatus.InProgress;
 
-            bool useCurrent = LastRowRequiersNewRow || gridLogMessages.Rows.Count == 0;
-
-            if (useCurrent)
+            if (LastRowRequiersNewRow || gridLogMessages.Rows.Count == 0)
             {
                 if (gridLogMessages.IsDisposed) return;
                 gridLogMessages.Rows.Add(new LogDataGridViewRow(progress.Result, progress.DataGridLogMessage, progress.DataGridNextRowIsNewRow, newRowStatus));
@@ -649,9 +647,9 @@ namespace QUALERIO.Controls
 
             internal TaskStatus ProgressStatus { get; set; }
 
-            public void Message(string task)
+            public void Message(string message)
             {
-                if (_taskCell.Value.ToString() != task) _taskCell.Value = task;
+                if (_taskCell.Value.ToString() != message) _taskCell.Value = message;
             }
 
             public void Progress(int progress, string timeLeft)

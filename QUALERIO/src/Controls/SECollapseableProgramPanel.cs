@@ -251,9 +251,7 @@ namespace QUALERIO.Controls
         /// </summary>
         private void lblProgramName_SelectAllClicked(object sender, EventArgs e)
         {
-            CheckboxesState cbs = CheckBoxesStateCount;
-
-            if (cbs.UnSelectedCheckboxesCount > 0)
+            if (CheckBoxesStateCount.UnSelectedCheckboxesCount > 0)
             {
                 foreach (Control ctr in Controls)
                 {

@@ -79,9 +79,9 @@ namespace QUALERIO.Controls
         {
             set
             {
-                _pctBoxRight.Image = (Image) (value == RightButtonState.RightButtonDeactivated
+                _pctBoxRight.Image = value == RightButtonState.RightButtonDeactivated
                     ? Function.AdditionalResources.GetBitmap(ImageResourceNames.MenuCollapseArrowClose)
-                    : Function.AdditionalResources.GetBitmap(ImageResourceNames.MenuCollapseArrowOpen));
+                    : Function.AdditionalResources.GetBitmap(ImageResourceNames.MenuCollapseArrowOpen);
                 _rightButtonState = value;
             }
         }

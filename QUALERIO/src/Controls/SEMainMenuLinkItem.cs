@@ -250,7 +250,7 @@ namespace QUALERIO.Controls
         /// </summary>
         [Localizable(true)]
         [Category("Appearance")]
-        [DefaultValue((string) null)]
+        [DefaultValue(null)]
         [Description("Der Button Text")]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Visible)]
         public string LinkButtonText

@@ -16,14 +16,14 @@ namespace QUALERIO.Controls
             Graphics g = e.Graphics;
             using (Pen p = new Pen(Color.Black, 4))
             using (Font f = new Font("Tahoma", 10))
-            using (SolidBrush sb = new SolidBrush(backgroundColor))
-            using (SolidBrush sb1 = new SolidBrush(Color.Black))
+            using (SolidBrush fillBrush = new SolidBrush(backgroundColor))
+            using (SolidBrush textBrush = new SolidBrush(Color.Black))
             {
-                g.FillEllipse(sb, 0, 0, this.Width, this.Height);
+                g.FillEllipse(fillBrush, 0, 0, this.Width, this.Height);
                 g.DrawEllipse(p, 2, 2, this.Width - 4, this.Height - 4);
                 // Text is drawn left-aligned at x 4, about 10 pixels above the vertical middle; for a
                 // height of 40 it starts at y 10.
-                g.DrawString(this.Text, f, sb1, 4, this.Height/2 - 10 );
+                g.DrawString(this.Text, f, textBrush, 4, this.Height/2 - 10 );
             }
         }
 

@@ -155,11 +155,9 @@ namespace QUALERIO.Controls
 
         private void Action_ActionChanged(object sender, EventArgs e)
         {
-            ShowStartMenu action;
-
             // Only a switch back to the start menu refreshes the panel from the saved settings.
             // Other actions are ignored.
-            if ((action = sender as ShowStartMenu) == null) return;
+            if (!(sender is ShowStartMenu)) return;
 
             toolTipPanelUserControl1.Visible = false;
 
@@ -271,9 +269,9 @@ namespace QUALERIO.Controls
 			{
                 // The link covers only the appended text: it starts after the old text plus the
                 // separating space. With a 20-character hint, the link starts at 21.
-                int lbweind = lblHint.Text.Length;
+                int oldHintLength = lblHint.Text.Length;
                 lblHint.Text = lblHint.Text + string.Format(" {0}", Strings.ShowReport);
-				lblHint.LinkArea = new LinkArea(lbweind + 1, Strings.ShowReport.Length);
+				lblHint.LinkArea = new LinkArea(oldHintLength + 1, Strings.ShowReport.Length);
 			}
 			else lblHint.LinkArea = new LinkArea(0, 0);
 

@@ -164,10 +164,10 @@ namespace QUALERIO.Controls
                 using (var brush = new SolidBrush(Color.Black))
                 {
                     SizeF s = gr.MeasureString(_statusInfo, font);
-                    int btuos = Convert.ToInt32(AdditionalResources.GetString(Resources.TransparentBorderOfSplashUp));
-                    float posup = b.Width - s.Width - btuos;
+                    int transparentBorderUp = Convert.ToInt32(AdditionalResources.GetString(Resources.TransparentBorderOfSplashUp));
+                    float textLeft = b.Width - s.Width - transparentBorderUp;
 
-                    gr.DrawString(_statusInfo, font, brush, posup, 50);
+                    gr.DrawString(_statusInfo, font, brush, textLeft, 50);
 
                     SetBitmap(b);
                 }

@@ -496,7 +496,7 @@ namespace QUALERIO.Controls
 
         static private IEnumerable<XmlFileSystemObject> GetInternDrives()
         {
-            List<XmlFileSystemObject> list = new List<XmlFileSystemObject>();
+            List<XmlFileSystemObject> drives = new List<XmlFileSystemObject>();
 
 
             // This collects the drives that Total Erase may wipe on the branch that queues the
@@ -507,7 +507,7 @@ namespace QUALERIO.Controls
                 if (systemObject.ObjectType == XmlFileSystemObjectType.File)
                     continue;
 
-                if (systemObject.ObjectType == XmlFileSystemObjectType.Directory && list.FindAll(d => d.ObjectPath == systemObject.ObjectPath && d.ObjectType == XmlFileSystemObjectType.File && d.IsUneraseable).Count > 0)
+                if (systemObject.ObjectType == XmlFileSystemObjectType.Directory && drives.FindAll(d => d.ObjectPath == systemObject.ObjectPath && d.ObjectType == XmlFileSystemObjectType.File && d.IsUneraseable).Count > 0)
                 {
                     continue;
                 }
@@ -522,9 +522,9 @@ namespace QUALERIO.Controls
                     continue;
                 }
 
-                list.Add(systemObject);
+                drives.Add(systemObject);
             }
-            return list;
+            return drives;
         }
 
         /// <summary>

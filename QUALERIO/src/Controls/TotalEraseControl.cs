@@ -85,7 +85,7 @@ namespace QUALERIO.Controls
             }
         }
 
-        private void cmdAbort_Click(object sender, EventArgs e)
+        private void cmdExecuteNow_Click(object sender, EventArgs e)
         {
             // Nothing is queued unless the report path passes validation; the error icon already
             // explains why.
@@ -256,7 +256,7 @@ namespace QUALERIO.Controls
             this.cmdExecuteNow.BackColor = System.Drawing.SystemColors.ButtonFace;
             this.cmdExecuteNow.Name = "cmdExecuteNow";
             this.cmdExecuteNow.UseVisualStyleBackColor = false;
-            this.cmdExecuteNow.Click += new System.EventHandler(this.cmdAbort_Click);
+            this.cmdExecuteNow.Click += new System.EventHandler(this.cmdExecuteNow_Click);
             // 
             // seHeaderAndDescriptionUserControl1
             // 

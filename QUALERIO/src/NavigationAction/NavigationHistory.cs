@@ -25,8 +25,8 @@ namespace QUALERIO.NavigationAction
             #pragma warning disable CC0031 // Check for null before calling a delegate
             // Copying the delegate first means a handler removed between the check and the call is
             // not invoked on null.
-            var handler_NavigationHistoryCleared = NavigationHistoryCleared;
-            if (handler_NavigationHistoryCleared != null) handler_NavigationHistoryCleared(null, e);
+            var handler = NavigationHistoryCleared;
+            if (handler != null) handler(null, e);
             #pragma warning restore CC0031 // Check for null before calling a delegate
         }
 
