@@ -48,14 +48,14 @@ namespace QUALERIO
                         //there are issues with Alpha = 0, which looks wrong (does not update)
                         //Since it is more like the original control and is easier to debug we will keep
                         //the control visible.
-                        cp.ExStyle |= unchecked((int) 0x00080000);
+                        cp.ExStyle |= 0x00080000;
                     }
                 }
                 else
                 {
                     // No Site means the form was created at run time rather than on a designer
                     // surface.
-                    cp.ExStyle |= unchecked((int) 0x00080000);
+                    cp.ExStyle |= 0x00080000;
                 }
 
                 return cp;

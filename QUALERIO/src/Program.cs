@@ -149,9 +149,9 @@ namespace QUALERIO
             }
         }
 
-        private static void TestIfFontIsInstalled(string tahoma)
+        private static void TestIfFontIsInstalled(string fontName)
         {
-            if (IsFontInstalled(tahoma))
+            if (IsFontInstalled(fontName))
                 return;
 
             MessageBox.Show(Strings.FontIsMissingMessage, Strings.FontIsMissingCaption, MessageBoxButtons.OK, MessageBoxIcon.Hand);
@@ -176,10 +176,9 @@ namespace QUALERIO
             {
                 // Writing under HKLM needs write access there. On failure only a message is shown,
                 // and startup continues.
-                var currentUser = Microsoft.Win32.Registry.LocalMachine;
-                using (var dublicateFileKey = currentUser.CreateSubKey(@"SOFTWARE\ALRITRA\ALRITRA SafeErase\OODILogging"))
+                using (var loggingKey = Microsoft.Win32.Registry.LocalMachine.CreateSubKey(@"SOFTWARE\ALRITRA\ALRITRA SafeErase\OODILogging"))
                     // The value is a path with no extension, e.g. <LogDirectory>\QUALERIO_DI_Engine.
-                    dublicateFileKey.SetValue("LogFile", Path.Combine(SettingsClass.LogDirectory, "QUALERIO_DI_Engine"));
+                    loggingKey.SetValue("LogFile", Path.Combine(SettingsClass.LogDirectory, "QUALERIO_DI_Engine"));
             }
             catch (Exception ex)
             {

@@ -87,10 +87,8 @@ namespace QUALERIO.Services
 
                     // The text needs at least two parts. "720" alone throws on index 1 and falls
                     // through to the catch.
-                    Size size = new Size(Convert.ToInt32(strWidthHeight[0], CultureInfo.CurrentCulture),
-                                         Convert.ToInt32(strWidthHeight[1], CultureInfo.CurrentCulture));
-
-                    return size;
+                    return new Size(Convert.ToInt32(strWidthHeight[0], CultureInfo.CurrentCulture),
+                                    Convert.ToInt32(strWidthHeight[1], CultureInfo.CurrentCulture));
                 }
                 catch (Exception)
                 {

@@ -119,9 +119,9 @@ namespace QUALERIO.Function.Engine
             return path;
         }
 
-        private static void Raise(Run run, EventHandler<EngineProgressEventArgs> handlerEvent, EngineProgressEventArgs.EngineProgress progress)
+        private static void Raise(Run run, EventHandler<EngineProgressEventArgs> handler, EngineProgressEventArgs.EngineProgress progress)
         {
-            SendOrPostCallback raise = state => handlerEvent?.Invoke(null, new EngineProgressEventArgs(progress));
+            SendOrPostCallback raise = state => handler?.Invoke(null, new EngineProgressEventArgs(progress));
             if (run.Context != null) run.Context.Post(raise, null);
             else raise(null);
         }

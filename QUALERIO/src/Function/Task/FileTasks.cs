@@ -56,17 +56,17 @@ namespace QUALERIO.Function.Task
         /// <summary>Each object is copied first; an object that was not copied is not erased.</summary>
         internal override void CollectWork(List<Engine.WorkItem> items)
         {
-            foreach (XmlFileSystemObject target in PredefinedAndUserTargetObjects)
+            foreach (XmlFileSystemObject source in PredefinedAndUserTargetObjects)
             {
                 bool copied = false;
-                string destination = Path.Combine(TargetForFileMove, Path.GetFileName(target.ObjectPath.TrimEnd(Path.DirectorySeparatorChar)));
-                items.Add(new Engine.WorkItem(destination, target.Size, false, false, (method, simulate, blockWritten, stop) =>
+                string destination = Path.Combine(TargetForFileMove, Path.GetFileName(source.ObjectPath.TrimEnd(Path.DirectorySeparatorChar)));
+                items.Add(new Engine.WorkItem(destination, source.Size, false, false, (method, simulate, blockWritten, stop) =>
                 {
-                    if (!simulate) Copy(target, destination);
+                    if (!simulate) Copy(source, destination);
                     return copied = true;
                 }));
                 var erase = new List<Engine.WorkItem>();
-                Engine.WorkItem.AddEraseSteps(target, erase);
+                Engine.WorkItem.AddEraseSteps(source, erase);
                 items.AddRange(erase.Select(step => step.OnlyIf(() => copied, Strings.NotCopied)));
             }
         }

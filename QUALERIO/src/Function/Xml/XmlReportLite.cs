@@ -64,11 +64,11 @@ namespace QUALERIO.Function.Xml
                     {
                         XmlReportStatus status;
                         QUALERIO.Xml.XmlReportStatus converterStatus;
-                        string text = value.Substring(EllaTro.Program.MetaDataStatusVariable.Length);
-                        if (Enum.TryParse(text, out status) && Enum.IsDefined(typeof(XmlReportStatus), status))
+                        string statusName = value.Substring(EllaTro.Program.MetaDataStatusVariable.Length);
+                        if (Enum.TryParse(statusName, out status) && Enum.IsDefined(typeof(XmlReportStatus), status))
                             report.ReportStatus = status;
                         // Pages of converted old reports carry the converter's names.
-                        else if (Enum.TryParse(text, out converterStatus) && Enum.IsDefined(typeof(QUALERIO.Xml.XmlReportStatus), converterStatus))
+                        else if (Enum.TryParse(statusName, out converterStatus) && Enum.IsDefined(typeof(QUALERIO.Xml.XmlReportStatus), converterStatus))
                             report.ReportStatus = Reports.EngineReport.GuiStatus(converterStatus);
                         isReport = true;
                     }
