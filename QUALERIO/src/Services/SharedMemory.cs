@@ -57,7 +57,7 @@ namespace QUALERIO.Services
 
         internal static BaseTask ReadFromSharedMemory()
         {
-            BaseTask task = GetActionToDoFromSharedMem(); ;
+            BaseTask task = GetActionToDoFromSharedMem();
 
             // Only the files-and-folders task gets the extra true argument. All other tasks use
             // the one-argument call.
